@@ -1,0 +1,28 @@
+using System.Reflection;
+using NHibernate;
+using NHibernate.Cfg;
+using System.Configuration;
+
+namespace Ellenia.Core.Services
+{
+	public class DbSession
+	{
+		private static ISessionFactory _sessionFactory;
+
+		/// <summary>
+		/// Builds the factory once per process from the mappings assembly named in the
+		/// Data.Mappings setting; without locking, concurrent first calls may each build one.
+		/// </summary>
+		public static ISessionFactory GetSession()
+		{
+			if(_sessionFactory == null)
+			{
+				var mappings = Assembly.Load((string)ConfigurationManager.AppSettings["Data.Mappings"]);
+				var config = new Configuration();
+				config.AddAssembly(mappings);
+				_sessionFactory = config.BuildSessionFactory();
+			}
+			return _sessionFactory;
+		}
+	}
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Windows.Input;
+using Ellenia.Core.Gui.Model.Base;
+using Ellenia.Shelter.Gui.View.Config;
+using Ellenia.Shelter.Services.Model.Config;
+
+namespace Ellenia.Shelter.Gui.Model.Config;
+
+/// <summary>
+/// Generic editor for simple dictionary lists, with reordering and sorting by description.
+/// </summary>
+public class DictionaryUpdateViewModel<T> : DialogModel where T : IDictionaryItem, new()
+{
+    private Func<IList<T>> _loadAction;
+    private Func<T, bool> _canDeleteAction;
+    private Action<IList<T>> _saveAction;
+
+    public DictionaryUpdateViewModel(string title, string subTitle, Func<IList<T>> loadAction, Func<T, bool> canDeleteAction, Action<IList<T>> saveAction)
+        : this(title, subTitle, new DictionaryUpdateView(), loadAction, canDeleteAction, saveAction)
+    {
+    }
+
+    public DictionaryUpdateViewModel(string title, string subTitle, System.Windows.Window view, Func<IList<T>> loadAction, Func<T, bool> canDeleteAction, Action<IList<T>> saveAction)
+        : base(view)
+    {
+        Title = title;
+        SubTitle = subTitle;
+        _loadAction = loadAction;
+        _canDeleteAction = canDeleteAction;
+        _saveAction = saveAction;
+
+        AddItemCommand = new DelegateCommand(OnAddItem);
+        DeleteItemCommand = new DelegateCommand<T>(OnDeleteItem);
+        UpCommand = new DelegateCommand<T>(OnUp);
+        DownCommand = new DelegateCommand<T>(OnDown);
+        AutomaticSortByName = new DelegateCommand(OnAutomaticSortByName);
+    }
+
+    protected override void OnInitialize()
+    {
+        base.OnInitialize();
+
+        IList<T> costTypes = _loadAction();
+        Items = new ObservableCollection<T>(costTypes);
+    }
+
+    protected override bool OnValidate(int page)
+    {
+        Validate(() => Items,
+            x => x.Any(y => string.IsNullOrWhiteSpace(y.Description)), "Wprowadź opis pozycji słownika");
+
+        return base.OnValidate(page);
+    }
+
+    protected override bool OnSaving()
+    {
+        // Sequence follows the on-screen order, e.g. after sorting, the first item alphabetically
+        // gets 1.
+        int sequence = 1;
+        foreach (var item in Items)
+        {
+            item.Sequence = sequence++;
+        }
+
+        _saveAction(Items.ToList());
+
+        return base.OnSaving();
+    }
+
+    public string Title { get; private set; }
+
+    public string SubTitle { get; private set; }
+
+    public ObservableCollection<T> Items { get; set; }
+
+    public ICommand AddItemCommand { get; set; }
+
+    public ICommand DeleteItemCommand { get; set; }
+
+    public ICommand UpCommand { get; set; }
+
+    public ICommand DownCommand { get; set; }
+
+    public ICommand AutomaticSortByName { get; set; }
+
+    private void OnAddItem()
+    {
+        Items.Add(new T());
+    }
+
+    private void OnDeleteItem(T item)
+    {
+        if (item == null)
+            return;
+
+        // Items still referenced cannot be removed; the delegate supplied by the caller decides.
+        if (!_canDeleteAction(item))
+        {
+            MessageBox.ShowMessage("Wybrana pozycja słownika jest używana i nie może być usunięta!");
+            return;
+        }
+
+        Items.Remove(item);
+    }
+
+    private void OnUp(T item)
+    {
+        int position = Items.IndexOf(item);
+        if (position > 0)
+        {
+            Items.Remove(item);
+            Items.Insert(position - 1, item);
+        }
+    }
+
+    private void OnDown(T item)
+    {
+        int position = Items.IndexOf(item);
+        // A missing item gives -1, which passes this test and inserts the item at index 0.
+        if (position < Items.Count - 1)
+        {
+            Items.Remove(item);
+            Items.Insert(position + 1, item);
+        }
+    }
+
+    /// <summary>
+    /// Replaces Items with a new collection sorted by Description; the final order is saved only
+    /// through Sequence on save.
+    /// </summary>
+    private void OnAutomaticSortByName()
+    {
+        Items = new ObservableCollection<T>(Items.OrderBy(x => x.Description));
+
+        // Items has a plain setter with no notification, so the binding must be told by hand.
+        OnPropertyChanged(() => Items);
+    }
+}
