@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Criteria;
-using Ellenia.Core.Services.Report;
-using Ellenia.Core.Services.Report.Parameter;
 using Criteria_Expression=Ellenia.Core.Services.Model.Criteria.Expression;
 using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting.Services;

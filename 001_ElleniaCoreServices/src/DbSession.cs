@@ -18,11 +18,21 @@ namespace Ellenia.Core.Services
 			if(_sessionFactory == null)
 			{
 				var mappings = Assembly.Load((string)ConfigurationManager.AppSettings["Data.Mappings"]);
-				var config = new Configuration();
+				var config = new NHibernate.Cfg.Configuration();
 				config.AddAssembly(mappings);
 				_sessionFactory = config.BuildSessionFactory();
 			}
 			return _sessionFactory;
+		}
+
+		/// <summary>
+		/// Closes the factory with its connections; the next call of GetSession builds it anew.
+		/// </summary>
+		public static void Reset()
+		{
+			if (_sessionFactory != null)
+				_sessionFactory.Close();
+			_sessionFactory = null;
 		}
 	}
 }

@@ -337,6 +337,12 @@ namespace Ellenia.Shelter.Services.Model
         /// <param name="commune">Коммуна</param>
         /// <returns>ИД коммуны</returns>
         int AddCommune(int companyId, string name, Commune commune);
+
+        IList<CleaningProduct> GetCleaningProducts(int companyId);
+
+        void UpdateCleaningProducts(int companyId, string user, IList<CleaningProduct> items);
+
+        bool CanDeleteCleaningProduct(int companyId, int itemId);
         
     }
 }

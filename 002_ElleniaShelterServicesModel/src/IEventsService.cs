@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Config;
 using Ellenia.Core.Services.Model.Criteria;
-using Ellenia.Core.Services.Model.Dictionary;
-using Ellenia.Core.Services.Model.Reports;
 using Ellenia.Shelter.Services.Model.Animals;
 using Ellenia.Shelter.Services.Model.Config;
 using Ellenia.Shelter.Services.Model.Events;

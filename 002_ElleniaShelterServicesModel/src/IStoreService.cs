@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Config;
 using Ellenia.Core.Services.Model.Criteria;
-using Ellenia.Core.Services.Model.Dictionary;
-using Ellenia.Core.Services.Model.Reports;
 using Ellenia.Shelter.Services.Model.Config;
 using Ellenia.Shelter.Services.Model.Stores;
 

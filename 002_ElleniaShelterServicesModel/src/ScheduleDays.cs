@@ -23,6 +23,17 @@ namespace Ellenia.Shelter.Services.Model
         FourDaysAfter = 0xC,
         FiveDaysAfter = 0xD,
         SixDaysAfter = 0xE,
-        SevenDaysAfter = 0xF
+        SevenDaysAfter = 0xF,
+
+        // Names under which ScheduleService reads the same values.
+        Disabled = None,
+        OneDay = OneDayAfter,
+        TwoDays = TwoDaysAfter,
+        ThreeDays = ThreeDaysAfter,
+        FourDays = FourDaysAfter,
+        FiveDays = FiveDaysAfter,
+        SixDays = SixDaysAfter,
+        OneWeek = SevenDaysAfter,
+        OneWeekBefore = SevenDaysBefore
     }
 }

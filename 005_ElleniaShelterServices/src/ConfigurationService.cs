@@ -397,6 +397,11 @@ namespace Ellenia.Shelter.Services
             }, "Błąd podczas odczytu danych");
         }
 
+        public IList<CleaningProduct> GetCleaningProducts(int idCompany)
+        {
+            return _dictionaryService.GetDictionary<CleaningProduct>(idCompany);
+        }
+
         public IList<InputType> GetInputTypes(int idCompany)
         {
             return _dictionaryService.GetDictionary<InputType>(idCompany);
@@ -673,6 +678,11 @@ namespace Ellenia.Shelter.Services
             }, "Błąd podczas zapisu danych!");
         }
 
+        public void UpdateCleaningProducts(int companyId, string user, IList<CleaningProduct> items)
+        {
+            _dictionaryService.UpdateDictionary<CleaningProduct>(companyId, user, "Modyfikacja słownika środków czystości", items);
+        }
+
         public void UpdateInputTypes(int companyId, string user, IList<InputType> items)
         {
             // Copies the editable fields from y onto the stored x, and returns true only if
@@ -785,6 +795,12 @@ namespace Ellenia.Shelter.Services
         public bool CanDeleteCommune(int companyId, int itemId)
         {
             return _dictionaryService.CanDeleteDictionaryItem<Model.Animals.Animal>(Restrictions.Eq("IdCommune", itemId));
+        }
+
+        public bool CanDeleteCleaningProduct(int companyId, int itemId)
+        {
+            // Sanitizations keep their products as ";id;" tokens, like the animals' preferences.
+            return _dictionaryService.CanDeleteDictionaryItem<Model.Sanitizations.Sanitization>(Restrictions.Like("CleaningProducts", String.Format("%;{0};%", itemId)));
         }
 
         public bool CanDeleteInputType(int companyId, int itemId)

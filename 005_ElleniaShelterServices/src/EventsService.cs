@@ -11,9 +11,7 @@ using Ellenia.Core.Services.Model.Config;
 using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Animals;
-using Ellenia.Shelter.Services.Model.Boxes;
 using Ellenia.Shelter.Services.Model.Events;
-using Operator = Ellenia.Core.Services.Model.Criteria.Operator;
 using ICriterion = Ellenia.Core.Services.Model.Criteria.ICriterion;
 
 namespace Ellenia.Shelter.Services
@@ -21,6 +19,25 @@ namespace Ellenia.Shelter.Services
     public class EventsService : BaseManager, IEventsService, IDataLoaderService
     {
         #region IEventsService Members
+
+        /// <summary>
+        /// Balance of the shelter's latest event, or 0 before its first one.
+        /// </summary>
+        public decimal GetLastBalance(int shelterId)
+        {
+            return HandleException(() =>
+                {
+                    using (var session = SessionFactory.OpenSession())
+                    {
+                        var criteria = session.CreateCriteria(typeof(Event));
+                        criteria.Add(Restrictions.Eq("IdCompany", shelterId));
+                        criteria.AddOrder(NHibernate.Criterion.Order.Desc("Date")).AddOrder(NHibernate.Criterion.Order.Desc("Id"));
+                        criteria.SetProjection(Projections.Property("Balance"));
+                        criteria.SetMaxResults(1);
+                        return criteria.UniqueResult<decimal?>() ?? 0;
+                    }
+                }, "Błąd podczas pobierania danych");
+        }
 
         public bool Exist(Number number, int idCompany)
         {

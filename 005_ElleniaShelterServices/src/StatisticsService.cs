@@ -5,12 +5,12 @@ using Ellenia.Core.Services;
 using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Shelter.Services.Model.Animals;
-using Ellenia.Shelter.Services.Model.BaseObjects;
-using Ellenia.Shelter.Services.Model.Migration;
+using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Statistics;
 using NHibernate.Criterion;
 using NHibernate.Transform;
 using ICriterion = Ellenia.Core.Services.Model.Criteria.ICriterion;
+using Order = NHibernate.Criterion.Order;
 
 namespace Ellenia.Shelter.Services
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Ellenia.Core.Services;
 using Ellenia.Core.Services.Model;
+using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Stores;
 using NHibernate.Criterion;
 
@@ -27,6 +28,13 @@ namespace Ellenia.Shelter.Services
         {
             // The store can be deleted only while no StoreItem still refers to it through IdStore.
             return _dictionaryService.CanDeleteDictionaryItem<StoreItem>(Restrictions.Eq("IdStore", itemId));
+        }
+
+        public bool CanDeleteCategory(int companyId, int itemId)
+        {
+            // The category can be deleted only while no StoreItem and no subcategory refers to it.
+            return _dictionaryService.CanDeleteDictionaryItem<StoreItem>(Restrictions.Eq("IdCategory", itemId))
+                && _dictionaryService.CanDeleteDictionaryItem<Category>(Restrictions.Eq("IdParent", itemId));
         }
 
         public void UpdateStores(int companyId, string user, IList<Store> items)

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using Ellenia.Core.Services.Model.Customers;
+
+namespace Ellenia.Core.Services.Model
+{
+	/// <summary>
+	/// The shelter (a point) with its data; Users is filled only when asked for.
+	/// </summary>
+	[Serializable]
+	public class Company
+	{
+		public Company()
+		{
+			Address = new Address();
+			Users = new List<User>();
+		}
+
+		public int Id { get; set; }
+
+		public string Name { get; set; }
+
+		public string Symbol { get; set; }
+
+		public string Nip { get; set; }
+
+		public string Phone { get; set; }
+
+		public string FirstName { get; set; }
+
+		public string Email { get; set; }
+
+		public string BankName { get; set; }
+
+		public string BankAccount { get; set; }
+
+		public int Type { get; set; }
+
+		public Address Address { get; set; }
+
+		/// <summary>
+		/// Number of all points (companies) in the database.
+		/// </summary>
+		public int TotalCount { get; set; }
+
+		public IList<User> Users { get; set; }
+	}
+}

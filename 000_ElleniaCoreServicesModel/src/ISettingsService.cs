@@ -1,0 +1,6 @@
+namespace Ellenia.Core.Services.Model
+{
+	public interface ISettingsService
+	{
+	}
+}
