@@ -1,0 +1,26 @@
+using System;
+using Ellenia.Core.Services.Model;
+using Ellenia.Shelter.Services;
+using Xunit;
+
+namespace Ellenia.Shelter.Tests
+{
+	[Collection("Database")]
+	public class ConfigurationTests
+	{
+		[Fact]
+		public void CompanySettingOverridesTheGlobalOneAndIsLogged()
+		{
+			var service = new ConfigurationService();
+			var company = service.GetCompany(false);
+			var setting = service.GetSetting(203, company.Id);
+
+			setting.Value = "BureauBlack";
+			service.UpdateSetting(setting, company.Id, "admin");
+
+			Assert.Equal("BureauBlack", service.GetSettings(company.Id).ColorScheme);
+			Assert.Equal("BureauBlue", service.GetSettings(0).ColorScheme);
+			Assert.Equal(1L, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM eventslog WHERE username = 'admin' AND description LIKE '%203%'")));
+		}
+	}
+}

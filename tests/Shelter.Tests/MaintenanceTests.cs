@@ -1,0 +1,58 @@
+using System;
+using Ellenia.Core.Services.Model;
+using Ellenia.Shelter.Services;
+using Ellenia.Shelter.Services.Model.Config;
+using Xunit;
+
+namespace Ellenia.Shelter.Tests
+{
+	[Collection("Database")]
+	public class MaintenanceTests
+	{
+		private readonly DatabaseFixture _database;
+
+		public MaintenanceTests(DatabaseFixture database)
+		{
+			_database = database;
+		}
+
+		[Fact]
+		public void StartCreatesTheSchemaOnceAndTheCompanyStarts()
+		{
+			Assert.False(_database.Existed);
+			var applied = Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM updates"));
+			Assert.True(applied >= 5);
+
+			Assert.True(new MaintenanceService().Start(DatabaseFixture.Version));
+			Assert.Equal(applied, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM updates")));
+
+			var service = new MaintenanceService();
+			var company = service.GetCompany(0);
+			Assert.Equal(1, company.TotalCount);
+			service.StartingActions(company.Id);
+			Assert.Equal(Permissions.JoinPermissions(), service.GetAdmin().Permissions);
+			Assert.True(new ConfigurationService().ConfigurationRequired());
+		}
+
+		[Fact]
+		public void DemoRefusesADatabaseOlderThanThreeMonths()
+		{
+			var service = new MaintenanceService();
+			Assert.Equal(DateTime.Today, service.CheckDatabase(DatabaseFixture.Version, true).Date);
+
+			var created = DatabaseFixture.Execute("SELECT min(date) FROM updates");
+			DatabaseFixture.Execute("UPDATE updates SET date = date - interval '4 months'");
+			try
+			{
+				var error = Assert.Throws<Exception>(() => service.CheckDatabase(DatabaseFixture.Version, true));
+				Assert.Contains("klucz licencyjny", error.Message);
+				Assert.True(service.CheckDatabase(DatabaseFixture.Version, false) < DateTime.Today.AddMonths(-3));
+			}
+			finally
+			{
+				DatabaseFixture.Execute("UPDATE updates SET date = date + interval '4 months'");
+			}
+			Assert.Equal(created, DatabaseFixture.Execute("SELECT min(date) FROM updates"));
+		}
+	}
+}
