@@ -10,9 +10,10 @@ namespace Ellenia.Core.Services.Model
 	[Serializable]
 	public class Company
 	{
+		private Address _address;
+
 		public Company()
 		{
-			Address = new Address();
 			Users = new List<User>();
 		}
 
@@ -36,7 +37,14 @@ namespace Ellenia.Core.Services.Model
 
 		public int Type { get; set; }
 
-		public Address Address { get; set; }
+		/// <summary>
+		/// Never null: a company stored without an address gets an empty one.
+		/// </summary>
+		public Address Address
+		{
+			get { return _address ?? (_address = new Address()); }
+			set { _address = value; }
+		}
 
 		/// <summary>
 		/// Number of all points (companies) in the database.

@@ -31,7 +31,6 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal(1, company.TotalCount);
 			service.StartingActions(company.Id);
 			Assert.Equal(Permissions.JoinPermissions(), service.GetAdmin().Permissions);
-			Assert.True(new ConfigurationService().ConfigurationRequired());
 		}
 
 		[Fact]

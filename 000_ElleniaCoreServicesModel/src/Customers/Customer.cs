@@ -8,11 +8,8 @@ namespace Ellenia.Core.Services.Model.Customers
 	[Serializable]
 	public class Customer
 	{
-		public Customer()
-		{
-			Address = new Address();
-			Giodo = new CustomerGiodo();
-		}
+		private Address _address;
+		private CustomerGiodo _giodo;
 
 		public int Id { get; set; }
 
@@ -38,15 +35,26 @@ namespace Ellenia.Core.Services.Model.Customers
 
 		public string Info { get; set; }
 
-		public Address Address { get; set; }
+		/// <summary>
+		/// Never null: a customer stored without an address gets an empty one; so does his consent.
+		/// </summary>
+		public Address Address
+		{
+			get { return _address ?? (_address = new Address()); }
+			set { _address = value; }
+		}
 
-		public CustomerGiodo Giodo { get; set; }
+		public CustomerGiodo Giodo
+		{
+			get { return _giodo ?? (_giodo = new CustomerGiodo()); }
+			set { _giodo = value; }
+		}
 
 		public Customer Copy()
 		{
 			var copy = (Customer)MemberwiseClone();
-			copy.Address = Address == null ? null : new Address { Street = Address.Street, PostCode = Address.PostCode, City = Address.City, Commune = Address.Commune, Voivodoship = Address.Voivodoship };
-			copy.Giodo = Giodo == null ? null : new CustomerGiodo { InputDate = Giodo.InputDate, InputUserSymbol = Giodo.InputUserSymbol };
+			copy.Address = new Address { Street = Address.Street, PostCode = Address.PostCode, City = Address.City, Commune = Address.Commune, Voivodoship = Address.Voivodoship };
+			copy.Giodo = new CustomerGiodo { InputDate = Giodo.InputDate, InputUserSymbol = Giodo.InputUserSymbol };
 			return copy;
 		}
 	}
