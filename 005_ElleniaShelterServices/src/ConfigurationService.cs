@@ -772,9 +772,9 @@ namespace Ellenia.Shelter.Services
 
         public bool CanDeletePreference(int companyId, int itemId)
         {
-            // Preferences are kept in a text field, and the id is wrapped in semicolons in the
-            // pattern.
-            return _dictionaryService.CanDeleteDictionaryItem<Model.Animals.Animal>(Restrictions.Like("Preferences", String.Format(";{0};", itemId)));
+            // Preferences are kept in a text field as ids joined with semicolons ("3;7"); the field
+            // is wrapped in semicolons too, so ";3;" finds id 3 wherever it stands.
+            return _dictionaryService.CanDeleteDictionaryItem<Model.Animals.Animal>(Expression.Sql("(';' || {alias}.preferences || ';') like ?", String.Format("%;{0};%", itemId), NHibernateUtil.String));
         }
 
         public bool CanDeleteRegion(int companyId, int itemId)
@@ -799,8 +799,9 @@ namespace Ellenia.Shelter.Services
 
         public bool CanDeleteCleaningProduct(int companyId, int itemId)
         {
-            // Sanitizations keep their products as ";id;" tokens, like the animals' preferences.
-            return _dictionaryService.CanDeleteDictionaryItem<Model.Sanitizations.Sanitization>(Restrictions.Like("CleaningProducts", String.Format("%;{0};%", itemId)));
+            // Sanitizations keep their products as ids joined with semicolons, like the animals'
+            // preferences.
+            return _dictionaryService.CanDeleteDictionaryItem<Model.Sanitizations.Sanitization>(Expression.Sql("(';' || {alias}.cleaningproducts || ';') like ?", String.Format("%;{0};%", itemId), NHibernateUtil.String));
         }
 
         public bool CanDeleteInputType(int companyId, int itemId)

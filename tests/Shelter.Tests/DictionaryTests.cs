@@ -90,5 +90,18 @@ namespace Ellenia.Shelter.Tests
 			_service.DeleteScheme(copy, 1, "admin");
 			Assert.True(_service.CanDeleteInputType(1, type.Id));
 		}
+	
+		[Fact]
+		public void PreferenceOrProductInUseCannotBeDeleted()
+		{
+			Shelter.Admit("Preferencje", DateTime.Today, preferences: "31;37");
+			Assert.False(_service.CanDeletePreference(1, 31));
+			Assert.False(_service.CanDeletePreference(1, 37));
+			Assert.True(_service.CanDeletePreference(1, 1003));
+
+			new SanitizationService().Update(new Ellenia.Shelter.Services.Model.Sanitizations.Sanitization { IdCompany = 1, Date = DateTime.Today, CleaningProducts = "41" }, "admin");
+			Assert.False(_service.CanDeleteCleaningProduct(1, 41));
+			Assert.True(_service.CanDeleteCleaningProduct(1, 1004));
+		}
 	}
 }
