@@ -24,5 +24,10 @@ namespace Ellenia.Core.Services.Model
 		public string Filter { get; set; }
 
 		public int? IdContract { get; set; }
+
+		/// <summary>
+		/// When the task was done; null while it is open.
+		/// </summary>
+		public DateTime? ExecutionDate { get; set; }
 	}
 }

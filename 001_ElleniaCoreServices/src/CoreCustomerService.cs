@@ -24,6 +24,36 @@ namespace Ellenia.Core.Services
 			}, "Błąd podczas pobierania danych klienta!");
 		}
 
+		public int UpdateCustomer(Customer customer, int companyId, string user)
+		{
+			return HandleException(() =>
+			{
+				using (var session = SessionFactory.OpenSession())
+				using (var transaction = session.BeginTransaction())
+				{
+					session.SaveOrUpdate(customer);
+					session.Save(new EventsLog(companyId, user, "Modyfikacja danych klienta: " + customer.Name));
+					transaction.Commit();
+					return customer.Id;
+				}
+			}, "Błąd podczas zapisu danych klienta!");
+		}
+
+		public void DeleteCustomer(int id, int companyId, string user)
+		{
+			HandleException(() =>
+			{
+				using (var session = SessionFactory.OpenSession())
+				using (var transaction = session.BeginTransaction())
+				{
+					var customer = session.Get<Customer>(id);
+					session.Delete(customer);
+					session.Save(new EventsLog(companyId, user, "Usunięcie klienta: " + customer.Name));
+					transaction.Commit();
+				}
+			}, "Błąd podczas usuwania danych klienta!");
+		}
+
 		/// <summary>
 		/// Saves the customers in one transaction; each gets its new id.
 		/// </summary>

@@ -76,7 +76,8 @@ CREATE TABLE schedules (
     date timestamp NOT NULL,
     description text,
     filter varchar(100),
-    idcontract int
+    idcontract int,
+    executiondate timestamp
 );
 
 CREATE TABLE documents (

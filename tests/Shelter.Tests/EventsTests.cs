@@ -5,6 +5,7 @@ using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Config;
 using Ellenia.Shelter.Services.Model.Animals;
 using Ellenia.Shelter.Services.Model.Events;
+using Ellenia.Shelter.Services.Model.Statistics;
 using Xunit;
 using Expression = Ellenia.Core.Services.Model.Criteria.Expression;
 using ICriterion = Ellenia.Core.Services.Model.Criteria.ICriterion;
@@ -216,6 +217,39 @@ namespace Ellenia.Shelter.Tests
 			var released = Events.GetDataLoader(typeof(AnimalOutView));
 			released.SetFilter(Expression.Eq("IdAnimal", first.Id));
 			Assert.Equal(DateTime.Today, released.GetDataItems<AnimalOutView>().Single().OutputDate);
+		}
+	
+		private static IList<T> Rows<T>(int idAnimal) where T : class
+		{
+			var loader = Events.GetDataLoader(typeof(T));
+			loader.SetFilter(Expression.Eq(typeof(T) == typeof(AnimalInView) ? "Id" : "IdAnimal", idAnimal));
+			return loader.GetDataItems<T>();
+		}
+
+		[Fact]
+		public void PostAdoptionInspectionAndTheDataOfReports()
+		{
+			var customer = new Ellenia.Core.Services.Model.Customers.Customer { Name = Shelter.Unique("Adoptujący"), Address = new Ellenia.Core.Services.Model.Customers.Address { City = "Marki" } };
+			new Ellenia.Shelter.Services.CustomerService().ImportData(new[] { customer });
+			var animal = Shelter.Admit("Raport", DateTime.Today.AddDays(-20));
+			var rabies = Shelter.Configuration.GetVaccinationRequiredSchemes(Shelter.CompanyId, animal.IdKind).First();
+			Assert.Contains(Rows<AnimalNoVaccinationView>(animal.Id), x => x.IdSchema == rabies.Id && x.LastSchemaId == null);
+
+			Events.SaveEvent(Shelter.Stamp(new Vaccination { Date = DateTime.Today.AddDays(-19), Schema = rabies, ValidDate = DateTime.Today.AddYears(1), Animal = Events.GetAnimalData(animal.Id) }), null, null);
+			Events.SaveEvent(Shelter.Stamp(new Cure { Date = DateTime.Today.AddDays(-18), CureType = 1, Diagnosis = "Kaszel", Animal = Events.GetAnimalData(animal.Id) }), null, null);
+			Events.SaveEvent(Shelter.Stamp(new Walk { Date = DateTime.Today.AddDays(-17), Type = 1, IdUser1 = Shelter.AdminId, Animal = Events.GetAnimalData(animal.Id) }), null, null);
+			var output = Shelter.Release(Events.GetAnimalData(animal.Id), DateTime.Today.AddDays(-10), customer);
+
+			var scheme = Shelter.Configuration.GetInspectionSchemes(Shelter.CompanyId).First();
+			Events.SaveEvent(Shelter.Stamp(new Inspection { Date = DateTime.Today, Schema = scheme, IdOutput = output.Id, Result = 1, NextInspectionType = 2, NextInspectionDate = DateTime.Today.AddMonths(3), Animal = Events.GetAnimalData(animal.Id) }), null, null);
+
+			Assert.Equal(DateTime.Today.AddDays(-10), Rows<AnimalInView>(animal.Id).Single().OutputDate);
+			Assert.Equal(rabies.Id, Rows<VaccinationView>(animal.Id).Single().IdSchema);
+			Assert.Equal("Kaszel", Rows<CureView>(animal.Id).Single().Diagnosis);
+			Assert.Single(Rows<WalksView>(animal.Id));
+			var inspection = Rows<InspectionView>(animal.Id).Single();
+			Assert.Equal(customer.Name, inspection.CustomerName);
+			Assert.Equal(1, inspection.Result);
 		}
 	}
 }

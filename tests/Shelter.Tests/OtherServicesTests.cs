@@ -34,6 +34,28 @@ namespace Ellenia.Shelter.Tests
 		}
 
 		[Fact]
+		public void CustomerIsAddedEditedBlockedAndDeleted()
+		{
+			var service = new CustomerService();
+			var customer = new Customer { Name = Shelter.Unique("Zieliński"), Pesel = "80010112345" };
+			customer.Id = service.UpdateCustomer(customer, Shelter.CompanyId, "admin");
+
+			customer = service.GetCustomer(customer.Id);
+			customer.Phone = "600100200";
+			customer.Status = 3;
+			service.UpdateCustomer(customer, Shelter.CompanyId, "admin");
+			Assert.Equal("600100200", service.GetCustomer(customer.Id).Phone);
+			Assert.Equal(3, service.GetCustomer(customer.Id).Status);
+
+			var loader = service.GetDataLoader(typeof(Customer));
+			loader.SetFilter(Expression.Like("Pesel", "800101%"));
+			Assert.Contains(loader.GetDataItems<Customer>(), x => x.Id == customer.Id);
+
+			service.DeleteCustomer(customer.Id, Shelter.CompanyId, "admin");
+			Assert.Null(service.GetCustomer(customer.Id));
+		}
+
+		[Fact]
 		public void SanitizationIsSavedListedAndDeleted()
 		{
 			var service = new SanitizationService();
@@ -115,6 +137,19 @@ namespace Ellenia.Shelter.Tests
 			schedule.GenerateAutoTasks(Shelter.CompanyId);
 			Assert.Equal(before + 1, schedule.GetCurrentScheduleCount(Shelter.CompanyId));
 			Assert.Equal(1L, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM schedules WHERE actionid = 102 AND actiondate = @p0", DateTime.Today)));
+		}
+
+		[Fact]
+		public void TaskIsAddedAndClosed()
+		{
+			var schedule = new ScheduleService();
+			var before = schedule.GetCurrentScheduleCount(Shelter.CompanyId);
+			var id = schedule.UpdateSchedule(new Schedule { ActionDate = DateTime.Today, Date = DateTime.Today, Description = "Odrobaczanie boksu C" }, Shelter.CompanyId, "admin");
+			schedule.UpdateSchedule(new Schedule { ActionDate = DateTime.Today, Date = DateTime.Today.AddDays(3), Description = "Szczepienia" }, Shelter.CompanyId, "admin");
+			Assert.Equal(before + 1, schedule.GetCurrentScheduleCount(Shelter.CompanyId));
+
+			schedule.CloseSchedule(id, Shelter.CompanyId, "admin");
+			Assert.Equal(before, schedule.GetCurrentScheduleCount(Shelter.CompanyId));
 		}
 	}
 }
