@@ -1,0 +1,10 @@
+namespace Ellenia.Core.Gui.Model.Base
+{
+	public static class StringExtensions
+	{
+		public static string FormatEx(this string format, params object[] args)
+		{
+			return string.Format(format, args);
+		}
+	}
+}
