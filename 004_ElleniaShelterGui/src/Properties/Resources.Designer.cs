@@ -3405,5 +3405,167 @@ namespace Ellenia.Shelter.Gui.Properties {
                 return ResourceManager.GetString("VAT_PAYER", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Dodaj.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_ADD {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_ADD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Rejestruje dezynfekcję boksu.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_ADD_TOOLTIP {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_ADD_TOOLTIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Edytuj.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_EDIT {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_EDIT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Zmienia dane wybranej dezynfekcji.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_EDIT_TOOLTIP {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_EDIT_TOOLTIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Usuń.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_DEL {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_DEL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Usuwa wybraną dezynfekcję.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_DEL_TOOLTIP {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_DEL_TOOLTIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Drukuj.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_PRINT {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_PRINT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Drukuje rejestr dezynfekcji boksów.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_PRINT_TOOLTIP {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_PRINT_TOOLTIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Eksportuj.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_EXPORT {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_EXPORT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Eksportuje rejestr dezynfekcji boksów do pliku CSV.
+        /// </summary>
+        public static string CMD_SANITIZATIONS_EXPORT_TOOLTIP {
+            get {
+                return ResourceManager.GetString("CMD_SANITIZATIONS_EXPORT_TOOLTIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Magazyn.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_STORE {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_STORE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Kategoria.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_CATEGORY {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_CATEGORY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Status.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_STATUS {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_STATUS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Opis.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Numer.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_NUMBER {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_NUMBER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Rodzaj dokumentu.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_DOC_TYPE {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_DOC_TYPE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Od dnia.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_FROM_DATE {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_FROM_DATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Wyszukuje zlokalizowany ciąg znaków podobny do Do dnia.
+        /// </summary>
+        public static string FIELD_STORE_HISTORY_TO_DATE {
+            get {
+                return ResourceManager.GetString("FIELD_STORE_HISTORY_TO_DATE", resourceCulture);
+            }
+        }
     }
 }
