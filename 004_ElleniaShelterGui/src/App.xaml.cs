@@ -78,7 +78,7 @@ namespace Ellenia.Shelter.Gui
                 IMaintenanceService maintenanceService = null;
                 var helper = new SplashScreenViewModel("/Shelter.Gui;component/View/Images/splash.png",
                                                        new Thickness(80, 0, 60, 55),
-                                                       Properties.Resources.APP_SPLASH_RUNNING)
+                                                       Gui.Properties.Resources.APP_SPLASH_RUNNING)
                     .AddStep(() =>
                         {
                             RemotingConfiguration.Configure(remotingConfig, false);
@@ -89,14 +89,14 @@ namespace Ellenia.Shelter.Gui
                             Core.Services.Model.ServiceLocator.Start(builder.Build());
                             maintenanceService = Core.Services.Model.ServiceLocator.GetService<IMaintenanceService>();
                             databaseExists = maintenanceService.Start(currentVersion);
-                        }, Properties.Resources.APP_SPLASH_CONFIGURATION)
-                    .AddStep(() => BackupError = databaseExists && !DoAction(() => maintenanceService.BackupData(false, Folders.BackupsPath, Folders.DefaultBackupsPath)), Properties.Resources.APP_SPLASH_BACKUP)
+                        }, Gui.Properties.Resources.APP_SPLASH_CONFIGURATION)
+                    .AddStep(() => BackupError = databaseExists && !DoAction(() => maintenanceService.BackupData(false, Folders.BackupsPath, Folders.DefaultBackupsPath)), Gui.Properties.Resources.APP_SPLASH_BACKUP)
                     .AddStep(() =>
                     {
                         var licenseFile = new LicenseManager().CheckLicense(e.Args.FirstOrDefault(x => x.EndsWith(".ellenia")));
                         License.Current = licenseFile;
                         License.Current.VerifyVersion(Assembly.GetEntryAssembly().GetName().Version);
-                    }, Properties.Resources.APP_SPLASH_LICENSE)
+                    }, Gui.Properties.Resources.APP_SPLASH_LICENSE)
                     .AddStep(() =>
                                  {
                                      Update.Current = maintenanceService.StartupCheckUpdates(currentVersion, License.Current);
@@ -117,19 +117,19 @@ namespace Ellenia.Shelter.Gui
 
                                          throw new UpdateRequiredException("Update required", path);
                                      }
-                                 }, Properties.Resources.APP_SPLASH_UPDATES)
+                                 }, Gui.Properties.Resources.APP_SPLASH_UPDATES)
                     .AddStep(() =>
                              License.Current.DatabaseCreated = maintenanceService.CheckDatabase(currentVersion, License.Current.IsDemo),
-                                    Properties.Resources.APP_SPLASH_DATABASE)
+                                    Gui.Properties.Resources.APP_SPLASH_DATABASE)
                     .AddStep(() =>
                                     {
                                         var company = maintenanceService.GetCompany(License.Current.Id);
                                         PrincipalHelper.SetPrincipal(new CompanyPrincipal(new CompanyIdentity(null, company)));
                                         maintenanceService.StartingActions(Model.Global.CompanyId);
                                     },
-                             Properties.Resources.APP_SPLASH_ENDING);
+                             Gui.Properties.Resources.APP_SPLASH_ENDING);
 
-                helper.Start(Properties.Resources.APP_SPLASH_START, null, view =>
+                helper.Start(Gui.Properties.Resources.APP_SPLASH_START, null, view =>
                         {
                             var window = new MainWindow();
                             if (window.OnStartup())
@@ -186,7 +186,7 @@ namespace Ellenia.Shelter.Gui
                                                               var action = Update.Current != null
                                                                                ? new MessageBoxAction
                                                                                        {
-                                                                                           Title = Properties.Resources.APP_RUN_UPDATE,
+                                                                                           Title = Gui.Properties.Resources.APP_RUN_UPDATE,
                                                                                            Icon = "updates_small.png",
                                                                                            Action = (() =>
                                                                                                          {
@@ -210,7 +210,7 @@ namespace Ellenia.Shelter.Gui
                                                                                        }
                                                                                : null;
 
-                                                              Core.Gui.Model.Base.MessageBox.ShowError(Properties.Resources.APP_ERROR, e.Exception, MainWindow, action);
+                                                              Core.Gui.Model.Base.MessageBox.ShowError(Gui.Properties.Resources.APP_ERROR, e.Exception, MainWindow, action);
 
                                                               
                                                               Process.Start(new ProcessStartInfo { FileName = exePath, Arguments = args });

@@ -9,7 +9,7 @@ using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Config;
 using Box = Ellenia.Shelter.Services.Model.Config.Box;
-using Type = Ellenia.Shelter.Services.Model.Config.Type;
+using Event = Ellenia.Shelter.Services.Model.Animals.AnimalView;
 
 namespace Ellenia.Shelter.Gui.Model
 {

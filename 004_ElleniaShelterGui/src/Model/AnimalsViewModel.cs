@@ -14,6 +14,7 @@ using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Animals;
 using System.Windows.Input;
 using ReportViewer = Ellenia.Core.Gui.Reports.ReportViewer;
+using Criteria = Ellenia.Core.Services.Model.Criteria;
 
 
 namespace Ellenia.Shelter.Gui.Model

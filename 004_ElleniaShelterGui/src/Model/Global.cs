@@ -5,6 +5,8 @@ using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Config;
 
 using Ellenia.Shelter.Gui.Model;
+using Ellenia.Shelter.Gui.Model.Common;
+using Ellenia.Shelter.Services.Model.Stores;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Config;
 
@@ -33,6 +35,9 @@ namespace Ellenia.Shelter.Gui.Model
         private static IList<Commune> _communes;
         private static IList<InputType> _inputTypes;
         private static IList<OutputType> _outputTypes;
+        private static IList<CleaningProduct> _cleaningProducts;
+        private static IList<Store> _stores;
+        private static IDictionary<int, IList<CategoryViewModel>> _categoriesTree;
 
         //***************************************************************
         public static Company Company
@@ -512,6 +517,59 @@ namespace Ellenia.Shelter.Gui.Model
         }
 
         //***************************************************************
+        public static IList<CleaningProduct> CleaningProducts
+        {
+            get
+            {
+                if (_cleaningProducts == null) {
+                    _cleaningProducts = ServiceLocator.GetService<IConfigurationService>().GetCleaningProducts(CompanyId);
+                }
+                return _cleaningProducts;
+            }
+        }
+
+        //***************************************************************
+        public static void ResetCleaningProducts()
+        {
+            _cleaningProducts = null;
+        }
+
+        //***************************************************************
+        public static IList<Store> Stores
+        {
+            get
+            {
+                if (_stores == null) {
+                    _stores = ServiceLocator.GetService<IStoreService>().GetStores(CompanyId);
+                }
+                return _stores;
+            }
+        }
+
+        //***************************************************************
+        /// <summary>
+        /// The category tree of each store by its id; key 0 (no store chosen) has none.
+        /// </summary>
+        public static IDictionary<int, IList<CategoryViewModel>> CategoriesTree
+        {
+            get
+            {
+                if (_categoriesTree == null) {
+                    _categoriesTree = Stores.ToDictionary(x => x.Id, x => x.Categories.Any() ? CategoryViewModel.Get(x.Categories) : new List<CategoryViewModel>());
+                    _categoriesTree[0] = new List<CategoryViewModel>();
+                }
+                return _categoriesTree;
+            }
+        }
+
+        //***************************************************************
+        public static void ResetStores()
+        {
+            _stores = null;
+            _categoriesTree = null;
+        }
+
+        //***************************************************************
         public static void ResetAll()
         {
             // Every cached list is keyed by CompanyId, so all of them must be cleared whenever the
@@ -532,6 +590,8 @@ namespace Ellenia.Shelter.Gui.Model
             ResetCommunes();
             ResetInputTypes();
             ResetOutputTypes();
+            ResetCleaningProducts();
+            ResetStores();
         }
     }
 }

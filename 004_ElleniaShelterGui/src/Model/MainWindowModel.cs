@@ -33,6 +33,7 @@ using Ellenia.Shelter.Services.Model.Preferences;
 using Ellenia.Shelter.Gui.Model.Main;
 using Ellenia.Shelter.Gui.Backoffice.Model;
 using Ellenia.Core.Gui.Barcode;
+using MessageBox = Ellenia.Core.Gui.Model.Base.MessageBox;
 
 namespace Ellenia.Shelter.Gui.Model
 {

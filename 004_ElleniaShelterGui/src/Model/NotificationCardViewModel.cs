@@ -22,6 +22,7 @@ using Ellenia.Shelter.Services.Model.Animals;
 using Ellenia.Shelter.Services.Model.Events;
 using Ellenia.Core.Services.Model.Config;
 using MessageBox = Ellenia.Core.Gui.Model.Base.MessageBox;
+using Expression = Ellenia.Core.Services.Model.Criteria.Expression;
 
 
 namespace Ellenia.Shelter.Gui.Model

@@ -426,8 +426,8 @@ namespace Ellenia.Shelter.Gui.Model
                         if (animal == null) continue;
                         // The picture ids are nullable, and a picture is fetched only when its id
                         // is set. Otherwise null goes to AnimalCard.
-                        var picture = animal.IdPicture != null ? _eventsService.GetAnimalPicture((Guid)animal.IdPicture) : null;
-                        var picture2 = animal.IdPicture2 != null ? _eventsService.GetAnimalPicture((Guid)animal.IdPicture2) : null;
+                        var picture = animal.IdPicture != null ? _eventsService.GetAnimalPicture(animal.IdPicture.Value) : null;
+                        var picture2 = animal.IdPicture2 != null ? _eventsService.GetAnimalPicture(animal.IdPicture2.Value) : null;
 
                         var card = new AnimalCard(animal, picture, picture2);
                         var bytes = new ReportViewer()

@@ -14,6 +14,7 @@ using Ellenia.Shelter.Gui.Helpers;
 using Ellenia.Shelter.Gui.Model.Common;
 using Ellenia.Shelter.Gui.Model.Config;
 using Ellenia.Shelter.Gui.Reports;
+using License = Ellenia.Core.Services.Model.License;
 using Ellenia.Shelter.Gui.View.Animals;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Animals;

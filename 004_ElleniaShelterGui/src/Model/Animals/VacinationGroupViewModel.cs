@@ -47,7 +47,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             // The checks short-circuit: the number format is only tested once a scheme is chosen,
             // and the database lookup for duplicates only runs when the format is valid.
             if (Validate(() => SelectedSchema, x => x == null, "Wybierz schemat szczepienia") &&
-                Validate(() => Number, x => !Number.IsValidNumber(x, SelectedSchema.NumberType, SelectedSchema.NumberMinLength), "Nieprawidłowy format numeru") &&
+                Validate(() => Number, x => !Core.Services.Model.Number.IsValidNumber(x, SelectedSchema.NumberType, SelectedSchema.NumberMinLength), "Nieprawidłowy format numeru") &&
                 _eventsService.Exist(new Number(Number, NumberPrefix), Global.CompanyId)
                 )
             {

@@ -6,6 +6,7 @@ using Ellenia.Core.Services.Model.Customers;
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Criteria = Ellenia.Core.Services.Model.Criteria;
 
 namespace Ellenia.Shelter.Gui.Model.Common
 {
