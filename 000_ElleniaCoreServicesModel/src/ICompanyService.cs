@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Ellenia.Core.Services.Model
 {
 	public interface ICompanyService
@@ -8,5 +10,10 @@ namespace Ellenia.Core.Services.Model
 		Company GetCompany(bool withUsers);
 
 		Company GetCompany(int id, bool withUsers);
+
+		/// <summary>
+		/// All companies (points) of the database, by id.
+		/// </summary>
+		IList<Company> GetCompanies();
 	}
 }

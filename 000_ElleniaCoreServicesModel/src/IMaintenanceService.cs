@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Ellenia.Core.Services.Model
 {
@@ -30,5 +31,27 @@ namespace Ellenia.Core.Services.Model
 		void RepairDatabaseConnection();
 
 		User GetAdmin();
+
+		/// <summary>
+		/// The companies (points) the user may work in.
+		/// </summary>
+		IList<Company> GetUserCompanies(int idUser);
+
+		/// <summary>
+		/// Replaces the database, and the archive when archiveFile is given, with their backups.
+		/// </summary>
+		void RestoreDatabase(string backupFile, string archiveFile);
+
+		/// <summary>
+		/// Backs the database up into backupsPath, then creates it anew, empty, at the version.
+		/// </summary>
+		void CreateDatabase(Version version, bool isDemo, string backupsPath);
+
+		void RebuildIndexes(int idCompany, string user);
+
+		/// <summary>
+		/// Moves the documents and pictures of released animals into the archive database.
+		/// </summary>
+		void ArchiveData(int idCompany, string user);
 	}
 }

@@ -1,6 +1,9 @@
 namespace Ellenia.Core.Services.Model
 {
-	public interface IScheduleService
+	/// <summary>
+	/// The schedule of tasks; its lists read ScheduleView through GetDataLoader.
+	/// </summary>
+	public interface IScheduleService : IDataLoaderService
 	{
 		/// <summary>
 		/// Number of the company's open tasks dated today or earlier.

@@ -1,7 +1,14 @@
+using System.Collections.Generic;
+
 namespace Ellenia.Core.Services.Model
 {
 	public interface ISettingsService
 	{
+		/// <summary>
+		/// Every stored setting, one row an id: the company's where it has one, else the global.
+		/// </summary>
+		IList<Setting> GetAllSettings(int companyId);
+
 		/// <summary>
 		/// The company's row of the setting, else the global one.
 		/// </summary>

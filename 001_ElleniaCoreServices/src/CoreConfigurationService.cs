@@ -31,6 +31,23 @@ namespace Ellenia.Core.Services
 			}, "Błąd podczas odczytu ustawień programu!");
 		}
 
+		public IList<Setting> GetAllSettings(int companyId)
+		{
+			return HandleException(() =>
+			{
+				using (var session = SessionFactory.OpenSession())
+				{
+					return session.CreateCriteria<Setting>()
+						.Add(Restrictions.In("IdCompany", new[] { 0, companyId }))
+						.List<Setting>()
+						.GroupBy(x => x.Id)
+						.Select(x => x.OrderByDescending(y => y.IdCompany).First())
+						.OrderBy(x => x.Id)
+						.ToList();
+				}
+			}, "Błąd podczas odczytu ustawień programu!");
+		}
+
 		/// <summary>
 		/// Stores the setting for the company, or globally for company 0.
 		/// </summary>
@@ -85,6 +102,20 @@ namespace Ellenia.Core.Services
 					return company;
 				}
 			}, "Błąd podczas odczytu danych firmy!");
+		}
+
+		public IList<Company> GetCompanies()
+		{
+			return HandleException(() =>
+			{
+				using (var session = SessionFactory.OpenSession())
+				{
+					var companies = session.CreateCriteria<Company>().AddOrder(NHibernate.Criterion.Order.Asc("Id")).List<Company>();
+					foreach (var company in companies)
+						company.TotalCount = companies.Count;
+					return companies;
+				}
+			}, "Błąd podczas odczytu listy oddziałów!");
 		}
 
 		public void UpdateCompany(Company company, int companyId, string user)
@@ -223,6 +254,24 @@ namespace Ellenia.Core.Services
 			}, "Błąd podczas odczytu schematów!");
 		}
 
+		public IList<Scheme> GetSchemes(int type, int companyId)
+		{
+			return HandleException(() =>
+			{
+				using (var session = SessionFactory.OpenSession())
+				{
+					return session.CreateCriteria<Scheme>()
+						.Add(Restrictions.Eq("Type", type))
+						.Add(Restrictions.In("IdCompany", new[] { 0, companyId }))
+						.AddOrder(NHibernate.Criterion.Order.Asc("Name"))
+						.List<Scheme>();
+				}
+			}, "Błąd podczas odczytu schematów!");
+		}
+
+		/// <summary>
+		/// A default scheme takes the default from the other schemes of its type.
+		/// </summary>
 		public int UpdateScheme(Scheme scheme, bool duplicate, int companyId, string user)
 		{
 			return HandleException(() =>
@@ -236,6 +285,17 @@ namespace Ellenia.Core.Services
 						session.Save(scheme);
 					else
 						session.Update(scheme);
+					if (scheme.IsDefault)
+					{
+						var others = session.CreateCriteria<Scheme>()
+							.Add(Restrictions.Eq("Type", scheme.Type))
+							.Add(Restrictions.In("IdCompany", new[] { 0, scheme.IdCompany }))
+							.Add(Restrictions.Not(Restrictions.IdEq(scheme.Id)))
+							.Add(Restrictions.Eq("IsDefault", true))
+							.List<Scheme>();
+						foreach (var other in others)
+							other.IsDefault = false;
+					}
 
 					session.Save(new EventsLog(companyId, user, "Modyfikacja schematu: " + scheme.Name));
 					transaction.Commit();

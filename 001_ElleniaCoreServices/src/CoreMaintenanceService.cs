@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using Ellenia.Core.Services.Model;
@@ -143,6 +145,94 @@ namespace Ellenia.Core.Services
 					return FindAdmin(session);
 				}
 			}, "Błąd podczas odczytu danych administratora!");
+		}
+
+		/// <summary>
+		/// The companies (points) the user may work in: all of them when his Points are empty,
+		/// else those listed there as ";id;".
+		/// </summary>
+		public IList<Company> GetUserCompanies(int idUser)
+		{
+			return HandleException(() =>
+			{
+				using (var session = SessionFactory.OpenSession())
+				{
+					var user = session.Get<User>(idUser);
+					if (user == null)
+						return new List<Company>();
+
+					var companies = session.CreateCriteria<Company>().AddOrder(NHibernate.Criterion.Order.Asc("Id")).List<Company>();
+					foreach (var company in companies)
+						company.TotalCount = companies.Count;
+					return companies.Where(x => string.IsNullOrEmpty(user.Points) || user.Points.Contains(";" + x.Id + ";")).ToList();
+				}
+			}, "Błąd podczas odczytu punktów użytkownika!");
+		}
+
+		/// <summary>
+		/// The connections are dropped first, since the database is replaced under them.
+		/// </summary>
+		public void RestoreDatabase(string backupFile, string archiveFile)
+		{
+			HandleException(() =>
+			{
+				ReleaseConnections();
+				CreateDatabaseManager().RestoreBackup(backupFile, archiveFile);
+			}, "Błąd podczas odtwarzania bazy danych z kopii zapasowej!");
+		}
+
+		/// <summary>
+		/// Nothing is dropped unless the backup was made.
+		/// </summary>
+		public void CreateDatabase(Version version, bool isDemo, string backupsPath)
+		{
+			HandleException(() =>
+			{
+				var manager = CreateDatabaseManager();
+				manager.CreateBackup(backupsPath);
+				ReleaseConnections();
+				manager.DropDatabase(true, false);
+				manager.Update(version.ToString(), isDemo);
+			}, "Błąd podczas tworzenia nowej bazy danych!");
+		}
+
+		public void RebuildIndexes(int idCompany, string user)
+		{
+			HandleException(() =>
+			{
+				CreateDatabaseManager().RebuildIndexes();
+				Log(idCompany, user, "Przebudowa indeksów bazy danych");
+			}, "Błąd podczas przebudowy indeksów bazy danych!");
+		}
+
+		public void ArchiveData(int idCompany, string user)
+		{
+			HandleException(() =>
+			{
+				var manager = CreateDatabaseManager();
+				manager.ValidateArchiveData();
+				manager.ArchiveData();
+				Log(idCompany, user, "Archiwizacja danych");
+			}, "Błąd podczas archiwizacji danych!");
+		}
+
+		private void Log(int idCompany, string user, string description)
+		{
+			using (var session = SessionFactory.OpenSession())
+			using (var transaction = session.BeginTransaction())
+			{
+				session.Save(new EventsLog(idCompany, user, description));
+				transaction.Commit();
+			}
+		}
+
+		/// <summary>
+		/// Closes the sessions' factory and the pooled connections to the database.
+		/// </summary>
+		private static void ReleaseConnections()
+		{
+			DbSession.Reset();
+			SqlConnection.ClearAllPools();
 		}
 
 		private static User FindAdmin(NHibernate.ISession session)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 
@@ -33,18 +31,27 @@ namespace Ellenia.Core.Gui.Model.Base
 		}
 
 		/// <summary>
-		/// Runs the action on a background thread with the wait cursor shown until it ends; a
-		/// failure is shown to the user.
+		/// Shows the wait cursor, then runs the action on the window's thread once the cursor is
+		/// drawn; a failure is shown to the user.
 		/// </summary>
 		public static void StartWithWaitCursor(Action action)
 		{
 			Mouse.OverrideCursor = Cursors.Wait;
-			Task.Run(action).ContinueWith(task =>
+			Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
 			{
-				Mouse.OverrideCursor = null;
-				if (task.Exception != null)
-					MessageBox.ShowError("Wystąpił błąd podczas wykonywania operacji", task.Exception.GetBaseException());
-			}, TaskScheduler.FromCurrentSynchronizationContext());
+				try
+				{
+					action();
+				}
+				catch (Exception ex)
+				{
+					MessageBox.ShowError("Wystąpił błąd podczas wykonywania operacji", ex);
+				}
+				finally
+				{
+					Mouse.OverrideCursor = null;
+				}
+			}), DispatcherPriority.Background);
 		}
 	}
 }

@@ -1,0 +1,25 @@
+using Ellenia.Core.Services.Model;
+
+namespace Ellenia.Core.Gui.Model
+{
+	/// <summary>
+	/// Applies the letter case of the settings (215) to typed names and addresses.
+	/// </summary>
+	internal static class TextCasing
+	{
+		public static string Apply(string text, CoreSettings settings)
+		{
+			if (text == null || settings == null)
+				return text;
+			switch (settings.CharacterCasing)
+			{
+				case CharacterCasing.Upper:
+					return text.ToUpper();
+				case CharacterCasing.Lower:
+					return text.ToLower();
+				default:
+					return text;
+			}
+		}
+	}
+}

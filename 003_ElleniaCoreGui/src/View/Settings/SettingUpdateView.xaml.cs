@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace Ellenia.Core.Gui.View
+{
+	public partial class SettingUpdateView : Window
+	{
+		public SettingUpdateView()
+		{
+			InitializeComponent();
+			if (Application.Current != null && Application.Current.MainWindow != null && Application.Current.MainWindow.IsLoaded)
+				Owner = Application.Current.MainWindow;
+		}
+	}
+}
