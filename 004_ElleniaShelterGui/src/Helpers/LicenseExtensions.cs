@@ -1,4 +1,3 @@
-using Ellenia.Core.Services.Cryptography;
 using Ellenia.Core.Services.Model;
 using Ellenia.Shelter.Services.Model;
 using System;

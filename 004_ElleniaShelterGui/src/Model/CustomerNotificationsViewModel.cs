@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 
-using Ellenia.Core.Gui.Command;
 using Ellenia.Core.Gui.Collections;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Base;

@@ -1,13 +1,9 @@
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Core.Gui.Properties;
-using Ellenia.Core.Gui.Windows;
-using Ellenia.Core.Gui.Wizard;
 using Ellenia.Core.Services.Model;
-using Ellenia.Core.Services.Model.Tasks;
 using Ellenia.Shelter.Gui.Helpers;
 using Ellenia.Shelter.Gui.Properties;
-using Ellenia.Shelter.Services.Model.Users;
 using System.Windows;
 using System.Windows.Controls;
 using Ellenia.Core.Gui.Reports;
@@ -15,7 +11,6 @@ using System.Xaml;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Core.Services.Model.Config;
 using Ellenia.Core.Services.Model.Criteria;
-using Ellenia.Core.Services.Model.Modules;
 using Ellenia.Shelter.Gui.View;
 
 namespace Ellenia.Shelter.Gui.Model

@@ -9,29 +9,18 @@ using Microsoft.Win32;
 using log4net;
 
 using Ellenia.Core.Gui;
-using Ellenia.Core.Gui.Backoffice;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Core.Gui.Model.Main;
 using Ellenia.Core.Gui.Reports;
-using Ellenia.Core.Gui.Sale;
-using Ellenia.Core.Gui.Sale.Model;
 using Ellenia.Core.Service.Model.Reports;
 using Ellenia.Core.Services.Model;
 using Ellenia.Core.Services.Model.Config;
 
-using Ellenia.Shelter.Gui.Report.Sale;
-using Ellenia.Shelter.Gui.Sale;
-using Ellenia.Shelter.Gui.Sale.Model;
 using Ellenia.Shelter.Services.Model;
-using Ellenia.Shelter.Services.Model.Sale;
-using Ellenia.Shelter.Services.Model.Archive;
 using Ellenia.Core.Gui.FiscalPrinter;
-using Ellenia.Shelter.Services.Model.Backoffice;
 using Ellenia.Shelter.Gui.Helpers;
-using Ellenia.Shelter.Services.Model.Preferences;
 using Ellenia.Shelter.Gui.Model.Main;
-using Ellenia.Shelter.Gui.Backoffice.Model;
 using Ellenia.Core.Gui.Barcode;
 using MessageBox = Ellenia.Core.Gui.Model.Base.MessageBox;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Input;
 using Autofac;
-using Ellenia.Core.Client;
 using Ellenia.Core.Gui;
 using Ellenia.Core.Gui.Collections;
 using Ellenia.Core.Gui.Extensions;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 
 using Ellenia.Core.Gui.Collections;
-using Ellenia.Core.Gui.Command;
 using Ellenia.Core.Gui.Helpers;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Base;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Ellenia.Core.Gui.Command;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Core.Services.Model.Config;

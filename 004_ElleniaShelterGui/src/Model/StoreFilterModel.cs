@@ -5,10 +5,8 @@ using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Common;
 using Ellenia.Shelter.Gui.Model.Common;
 using Ellenia.Shelter.Gui.Properties;
-using Ellenia.Shelter.Services.Model.Excercises;
 using Ellenia.Shelter.Services.Model.Stores;
 using Ellenia.Core.Services.Model.Criteria;
-using Ellenia.Shelter.Services.Model.Attendances;
 
 namespace Ellenia.Shelter.Gui.Model
 {

@@ -15,7 +15,6 @@ using Ellenia.Shelter.Services.Model.Config;
 using Ellenia.Shelter.Services.Model.Events;
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Core.Gui.Model.Common;
-using Ellenia.Core.Services.Model.Reports.SchemaModel;
 
 namespace Ellenia.Shelter.Gui.Model.Animals
 {

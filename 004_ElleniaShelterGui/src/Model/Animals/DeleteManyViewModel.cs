@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Shelter.Gui.View.Animals;
-using Ellenia.Core.Gui.Services;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Core.Services.Model;
 using System.Windows;

@@ -1,6 +1,5 @@
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Core.Services.Model;
-using Ellenia.Core.Services.Config;
 using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Events;
@@ -12,13 +11,10 @@ using System.Security.Principal;
 using System.Threading;
 using System.Linq.Expressions;
 using System.Windows;
-using Ellenia.Shelter.Services.Model.Matching;
-using Ellenia.Core.Gui.Windows;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Shelter.Gui.Properties;
 using Ellenia.Core.Gui.Helpers;
 using Ellenia.Core.Gui.Extensions;
-using Ellenia.Shelter.Services.Model.Periodics;
 using Autofac;
 using Ellenia.Shelter.Gui.Helpers;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ellenia.Core.Gui.Model.Base;
-using Ellenia.Shelter.Gui.Model.Base;
 using Ellenia.Shelter.Gui.View.Config;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Config;

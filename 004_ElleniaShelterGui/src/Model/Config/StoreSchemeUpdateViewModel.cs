@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Config;
-using Ellenia.Shelter.Gui.Utils;
 using Ellenia.Shelter.Gui.View.Config;
 using Ellenia.Shelter.Services.Model.Config;
 using System.Linq.Expressions;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Ellenia.Core.Gui.Helpers;
 using Ellenia.Core.Gui.Model.Base;
 using Ellenia.Core.Services.Model;
-using Ellenia.Shelter.Gui.Model.Base;
 using Ellenia.Shelter.Gui.Properties;
 using Ellenia.Shelter.Gui.View.Config;
 using Ellenia.Shelter.Services.Model;
