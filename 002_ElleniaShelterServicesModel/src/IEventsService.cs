@@ -50,7 +50,7 @@ namespace Ellenia.Shelter.Services.Model
         /// <summary>
         /// Returns the saved event id. Both pictures are optional and default to null.
         /// </summary>
-        int SaveEvent(Event item, IList<Core.Services.Model.Config.Document> documents, Schedule schedule, AnimalPicture picture1 = null, AnimalPicture picture2 = null);
+        int SaveEvent(Event item, IList<Core.Services.Model.Config.Document> documents = null, Schedule schedule = null, AnimalPicture picture1 = null, AnimalPicture picture2 = null);
         void UpdateEvent(Event item);
 
         /// <summary>

@@ -735,7 +735,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         /// Optionally preloads a known customer and/or an existing animal before the dialog opens.
         /// Null ids leave those parts blank.
         /// </summary>
-        public bool Show(int? customerId, int? animalId)
+        public bool Show(int? customerId, int? animalId = null)
         {
             if (customerId != null)
                 CustomerData.SetCustomer(customerId.Value);

@@ -1,6 +1,6 @@
 namespace Ellenia.Core.Gui.Model.Base
 {
-	public static class StringExtensions
+	public static class FormatExtensions
 	{
 		public static string FormatEx(this string format, params object[] args)
 		{

@@ -1,0 +1,13 @@
+using System.Windows;
+
+namespace Ellenia.Shelter.Gui.View.Animals
+{
+	public partial class WalkView : Window
+	{
+		public WalkView()
+		{
+			InitializeComponent();
+			Owner = Application.Current.MainWindow;
+		}
+	}
+}
