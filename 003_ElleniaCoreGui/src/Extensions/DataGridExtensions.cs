@@ -1,6 +1,8 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 
@@ -9,14 +11,29 @@ namespace Ellenia.Core.Gui.Extensions
 	public static class DataGridExtensions
 	{
 		/// <summary>
-		/// Writes the rows shown in the grid, with the headers of its bound columns, as CSV.
+		/// Writes the rows shown in the grid (not the new-row placeholder), with the headers of its
+		/// visible bound columns in their order on screen, as CSV.
 		/// </summary>
 		public static void ExportToCsv(this DataGrid grid, string file)
 		{
-			var columns = grid.Columns.OfType<DataGridBoundColumn>().Where(x => x.Binding is Binding).ToList();
+			var columns = grid.Columns.OfType<DataGridBoundColumn>().Where(x => x.Binding is Binding && x.Visibility == Visibility.Visible).OrderBy(x => x.DisplayIndex).ToList();
 			var lines = new[] { string.Join(";", columns.Select(x => Csv(x.Header))) }
-				.Concat(grid.Items.Cast<object>().Select(item => string.Join(";", columns.Select(x => Csv(Value(item, ((Binding)x.Binding).Path.Path))))));
+				.Concat(grid.Items.Cast<object>().Where(x => x != CollectionView.NewItemPlaceholder).Select(item => string.Join(";", columns.Select(x => Csv(Shown(item, (Binding)x.Binding))))));
 			File.WriteAllLines(file, lines, Encoding.UTF8);
+		}
+
+		/// <summary>
+		/// The value as the column shows it: through the binding's converter and string format.
+		/// </summary>
+		private static object Shown(object item, Binding binding)
+		{
+			var value = binding.Path != null ? Value(item, binding.Path.Path) : item;
+			var culture = binding.ConverterCulture ?? CultureInfo.CurrentCulture;
+			if (binding.Converter != null)
+				value = binding.Converter.Convert(value, typeof(string), binding.ConverterParameter, culture);
+			if (!string.IsNullOrEmpty(binding.StringFormat) && value != null)
+				value = string.Format(culture, binding.StringFormat.Contains("{") ? binding.StringFormat : "{0:" + binding.StringFormat + "}", value);
+			return value;
 		}
 
 		private static object Value(object item, string path)
