@@ -1,0 +1,35 @@
+using System;
+using Autofac;
+using Ellenia.Core.Services.Model;
+using Ellenia.Shelter.Gui.Model;
+using Ellenia.Shelter.Gui.Reports;
+using Animal = Ellenia.Shelter.Services.Model.Animals.Animal;
+using Xunit;
+
+namespace Ellenia.Shelter.Tests
+{
+	[Collection("Database")]
+	public class AnimalCodesTests
+	{
+		[Fact]
+		public void AnimalCardCodesOfASavedAnimal()
+		{
+			// The program's container and principal, as App sets them up: the card reads its dictionaries
+			// through them.
+			var builder = new ContainerBuilder();
+			builder.RegisterModule(new Ellenia.Core.Gui.Container());
+			builder.RegisterModule(new Ellenia.Shelter.Gui.Container());
+			ServiceLocator.Start(builder.Build());
+			PrincipalHelper.SetPrincipal(new CompanyPrincipal(new CompanyIdentity(null, ServiceLocator.GetService<IMaintenanceService>().GetCompany(0))));
+			Global.ResetAll();
+
+			var animal = Shelter.Admit("Kodowany", DateTime.Today.AddDays(-1), preferences: "1");
+			var codes = new AnimalCodes().GetItemCodes(new AnimalCard(Shelter.Events.GetAnimalData(animal.Id)));
+
+			Assert.Equal("Kodowany", codes["zwie_nazwa"]);
+			Assert.Equal(animal.ChipNo, codes["zwie_chip"]);
+			Assert.Equal("Pies", codes["zwie_gatunek"]);
+			Assert.Equal(Animal.GetSexInfo(1), codes["zwie_plec"]);
+		}
+	}
+}
