@@ -32,7 +32,7 @@ namespace Ellenia.Shelter.Services.Model
         bool Exist(Number number, int idCompany);
 
         /// <summary>
-        /// One generator per event type, and all five take the same date, numbering type, prefix
+        /// One generator per event type, and all six take the same date, numbering type, prefix
         /// and company. numberingType may be null.
         /// </summary>
         Number GetNextInputNumber(DateTime date, NumberingType? numberingType, string numberPrefix, int idCompany);
@@ -40,6 +40,7 @@ namespace Ellenia.Shelter.Services.Model
         Number GetNextCureNumber(DateTime date, NumberingType? numberingType, string numberPrefix, int idCompany);
         Number GetNextVaccinationNumber(DateTime date, NumberingType? numberingType, string numberPrefix, int idCompany);
         Number GetNextNotificationNumber(DateTime date, NumberingType? numberingType, string numberPrefix, int idCompany);
+        Number GetNextInspectionNumber(DateTime date, NumberingType? numberingType, string numberPrefix, int idCompany);
         /// <summary>
         /// The animal's own id is excluded, so an animal being edited does not clash with its own
         /// chip number.

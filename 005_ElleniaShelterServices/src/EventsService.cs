@@ -99,6 +99,11 @@ namespace Ellenia.Shelter.Services
             return GetNextEventNumber<Notification>(date, numberingType,  numberPrefix, idCompany);
         }
 
+        public Number GetNextInspectionNumber(DateTime date, NumberingType? numberingType, string numberPrefix, int idCompany)
+        {
+            return GetNextEventNumber<Inspection>(date, numberingType, numberPrefix, idCompany);
+        }
+
         /// <summary>
         /// Takes the highest existing number of type T for the company that matches the pattern
         /// built from the numbering type, date and prefix, and returns the number after it. When

@@ -251,5 +251,19 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal(customer.Name, inspection.CustomerName);
 			Assert.Equal(1, inspection.Result);
 		}
+	
+		[Fact]
+		public void InspectionsAreNumberedInTheirOwnSequence()
+		{
+			var animal = Shelter.Admit("Kontrolowany", DateTime.Today.AddDays(-30));
+			var output = Shelter.Release(Events.GetAnimalData(animal.Id), DateTime.Today.AddDays(-20));
+			var scheme = Shelter.Configuration.GetInspectionSchemes(Shelter.CompanyId).First();
+			var first = Events.GetNextInspectionNumber(DateTime.Today, scheme.NumberType, scheme.NumberPrefix, Shelter.CompanyId);
+			Events.SaveEvent(Shelter.Stamp(new Inspection { Date = DateTime.Today, Schema = scheme, IdOutput = output.Id, Number = new Number(first.ToShortString(), scheme.NumberPrefix), Animal = Events.GetAnimalData(animal.Id) }));
+
+			var next = Events.GetNextInspectionNumber(DateTime.Today, scheme.NumberType, scheme.NumberPrefix, Shelter.CompanyId);
+			Assert.Equal(new Number(first.ToShortString(), scheme.NumberPrefix).Next(), next);
+			Assert.False(Events.Exist(next, Shelter.CompanyId));
+		}
 	}
 }

@@ -594,6 +594,7 @@ namespace Ellenia.Shelter.Gui.Model
 
         public void RefreshBalance()
         {
+            CurrentBalance = ServiceLocator.GetService<IEventsService>().GetLastBalance(Global.CompanyId);
         }
 
         public decimal CurrentBalance

@@ -225,7 +225,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                                 "\nCzy zmienić numer na kolejny?"))
                             Validate(() => Number, _ => true, "Przyjęcie o podanym numerze już istnieje");
                         else
-                            Number = _eventsService.GetNextInputNumber(_date, SelectedSchema.NumberType, NumberPrefix,
+                            Number = _eventsService.GetNextInspectionNumber(_date, SelectedSchema.NumberType, NumberPrefix,
                                 Global.CompanyId).ToShortString();
                     }
 
@@ -322,7 +322,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             if (SelectedSchema != null)
             {
                 NumberPrefix = SelectedSchema.NumberPrefix;
-                Number = _eventsService.GetNextInputNumber(Date,
+                Number = _eventsService.GetNextInspectionNumber(Date,
                     SelectedSchema.NumberType, NumberPrefix, Global.CompanyId).ToShortString();
 
                 NextInspectionType = 1;
