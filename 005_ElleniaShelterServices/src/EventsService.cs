@@ -867,7 +867,10 @@ namespace Ellenia.Shelter.Services
                         // olderThan is in years counted back from today. For example, 2 on
                         // 2024-06-10 selects animals released before 2022-06-10.
                         var date = DateTime.Today.AddYears(-olderThan);
-                        return session.Query<AnimalOutView>().Where(x => x.OutputDate < date).Select(x=>x.IdAnimal).ToList();
+                        // An animal back in the shelter, or released again since, is not old data.
+                        var current = session.Query<AnimalView>().Select(x => x.Id).ToList()
+                            .Concat(session.Query<AnimalOutView>().Where(x => x.OutputDate >= date).Select(x => x.IdAnimal).ToList());
+                        return session.Query<AnimalOutView>().Where(x => x.OutputDate < date).Select(x=>x.IdAnimal).ToList().Except(current).ToList();
                     }
                 }, "Błąd podczas pobierania danych!");
         }

@@ -182,7 +182,11 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal(new byte[] { 5 }, Events.GetAnimalPicture(animal.IdPicture2.Value).Data);
 
 			Shelter.Release(animal, DateTime.Today.AddYears(-2));
+			var back = Shelter.Admit("Powrót", DateTime.Today.AddYears(-3));
+			Shelter.Release(Events.GetAnimalData(back.Id), DateTime.Today.AddYears(-2));
+			Shelter.Readmit(Events.GetAnimalData(back.Id), DateTime.Today);
 			Assert.Contains(animal.Id, Events.GetItemsToDelete(1));
+			Assert.DoesNotContain(back.Id, Events.GetItemsToDelete(1));
 
 			Events.DeleteAnimal(animal.Id, "admin");
 			Assert.Null(Events.GetAnimalData(animal.Id));
@@ -259,7 +263,7 @@ namespace Ellenia.Shelter.Tests
 			var output = Shelter.Release(Events.GetAnimalData(animal.Id), DateTime.Today.AddDays(-20));
 			var scheme = Shelter.Configuration.GetInspectionSchemes(Shelter.CompanyId).First();
 			var first = Events.GetNextInspectionNumber(DateTime.Today, scheme.NumberType, scheme.NumberPrefix, Shelter.CompanyId);
-			Events.SaveEvent(Shelter.Stamp(new Inspection { Date = DateTime.Today, Schema = scheme, IdOutput = output.Id, Number = new Number(first.ToShortString(), scheme.NumberPrefix), Animal = Events.GetAnimalData(animal.Id) }));
+			Events.SaveEvent(Shelter.Stamp(new Inspection { Date = DateTime.Today, Schema = scheme, IdOutput = output.Id, Number = new Number(first.ToShortString(), scheme.NumberPrefix), Animal = Events.GetAnimalData(animal.Id) }), null, null);
 
 			var next = Events.GetNextInspectionNumber(DateTime.Today, scheme.NumberType, scheme.NumberPrefix, Shelter.CompanyId);
 			Assert.Equal(new Number(first.ToShortString(), scheme.NumberPrefix).Next(), next);

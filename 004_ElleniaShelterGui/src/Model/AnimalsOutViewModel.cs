@@ -109,7 +109,7 @@ namespace Ellenia.Shelter.Gui.Model
             if (result)
             {
                 // The deletion is recorded against the current Windows identity.
-                _eventsService.DeleteAnimal(SelectedItem.Id, PrincipalHelper.Identity.Name);
+                _eventsService.DeleteAnimal(SelectedItem.IdAnimal, PrincipalHelper.Identity.Name);
                 RefreshItems();
             }
         }

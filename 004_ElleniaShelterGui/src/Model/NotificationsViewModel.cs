@@ -108,7 +108,7 @@ namespace Ellenia.Shelter.Gui.Model
 
         public void OnExport(int type)
         {
-            DoExport("Rejestry - zwierzęta w schronisku");
+            DoExport("Rejestry - zgłoszenia");
         }
     }
 }

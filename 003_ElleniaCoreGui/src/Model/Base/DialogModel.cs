@@ -73,6 +73,8 @@ namespace Ellenia.Core.Gui.Model.Base
 		public bool Show()
 		{
 			OnInitialize();
+			// The item is often given after the window was bound: the view reads everything anew.
+			OnPropertyChanged(string.Empty);
 			return View.ShowDialog() == true;
 		}
 

@@ -14,7 +14,8 @@ namespace Ellenia.Core.Gui.Model.Base
 			PageCount = pageCount;
 			NextCommand = new DelegateCommand(() => { if (ValidatePage(SelectedPage)) OnNext(); });
 			BackCommand = new DelegateCommand(() => OnBack(), () => SelectedPage > 0);
-			OnSelectedPageChanged();
+			NextVisible = pageCount > 1;
+			SaveVisible = !NextVisible;
 		}
 
 		public int PageCount { get; private set; }

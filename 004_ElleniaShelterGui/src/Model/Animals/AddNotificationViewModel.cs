@@ -204,7 +204,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         );
       }
 
-      _eventsService.SaveEvent(notification, documents, OtherData.Schedule, null, null);
+      _eventsService.SaveEvent(notification, documents, OtherData.Schedule, AnimalPicture, null);
 
       return base.OnSaving();
     }
