@@ -77,6 +77,15 @@ namespace Ellenia.Shelter.Services
                             case 26:
                                 settings.ChipNumberIsMadatory = setting.BoolValue;
                                 break;
+                            case 2:
+                                settings.RoundingMethod = setting.IntValue;
+                                break;
+                            case 12:
+                                settings.BalanceWarning = (BalanceWarning)setting.IntValue;
+                                break;
+                            case 31:
+                                settings.CanAddSecondCustomer = setting.BoolValue;
+                                break;
 
                             #endregion
 

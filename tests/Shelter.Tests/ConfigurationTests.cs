@@ -22,5 +22,15 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal("BureauBlue", service.GetSettings(0).ColorScheme);
 			Assert.Equal(1L, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM eventslog WHERE username = 'admin' AND description LIKE '%203%'")));
 		}
+
+		[Fact]
+		public void SecondCustomerSettingReachesTheProgram()
+		{
+			var service = new ConfigurationService();
+			var company = service.GetCompany(false);
+			service.UpdateSetting(new Setting { Id = Ellenia.Shelter.Services.Model.Settings.Identifiers.CanAddSecondCustomer, Value = "1" }, company.Id, "admin");
+
+			Assert.True(service.GetSettings(company.Id).CanAddSecondCustomer);
+		}
 	}
 }
