@@ -192,10 +192,11 @@ namespace Ellenia.Shelter.Gui.Model
                 CriterionDescription += "  Przyprowadził: " + OutPerson;
             }
 
-            if (!string.IsNullOrEmpty(RegisterBy))
+            // The user chosen from the list, as the other registries filter it; 0 is "all".
+            if (!string.IsNullOrEmpty(RegisterBy) && RegisterBy != "0")
             {
-                crits.Add(Expression.MultiLike("OutputUser", RegisterBy));
-                CriterionDescription += "  Zarejestrował: " + RegisterBy;
+                crits.Add(Expression.Eq("OutputUser", int.Parse(RegisterBy)));
+                CriterionDescription += "  Zarejestrował: " + Users.FirstOrDefault(x => x.Id.ToString() == RegisterBy)?.Name;
             }
 
             // One pair of from/to dates drives either the release date or the inspection date,
