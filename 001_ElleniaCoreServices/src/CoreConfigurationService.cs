@@ -89,15 +89,14 @@ namespace Ellenia.Core.Services
 			{
 				using (var session = SessionFactory.OpenSession())
 				{
-					var companies = session.CreateCriteria<Company>().AddOrder(NHibernate.Criterion.Order.Asc("Id")).List<Company>();
+					var companies = Companies.All(session);
 					var company = companies.FirstOrDefault(x => x.Id == id) ?? companies.FirstOrDefault();
 					if (company == null)
 						return null;
 
-					company.TotalCount = companies.Count;
 					company.Users = withUsers
 						? session.CreateCriteria<User>().AddOrder(NHibernate.Criterion.Order.Asc("Symbol")).List<User>()
-							.Where(x => string.IsNullOrEmpty(x.Points) || x.Points.Contains(";" + company.Id + ";")).ToList()
+							.Where(x => Companies.InPoints(x.Points, company.Id)).ToList()
 						: new List<User>();
 					return company;
 				}
@@ -110,10 +109,7 @@ namespace Ellenia.Core.Services
 			{
 				using (var session = SessionFactory.OpenSession())
 				{
-					var companies = session.CreateCriteria<Company>().AddOrder(NHibernate.Criterion.Order.Asc("Id")).List<Company>();
-					foreach (var company in companies)
-						company.TotalCount = companies.Count;
-					return companies;
+					return Companies.All(session);
 				}
 			}, "Błąd podczas odczytu listy oddziałów!");
 		}

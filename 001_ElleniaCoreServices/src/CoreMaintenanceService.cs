@@ -95,10 +95,8 @@ namespace Ellenia.Core.Services
 			{
 				using (var session = SessionFactory.OpenSession())
 				{
-					var companies = session.CreateCriteria<Company>().AddOrder(NHibernate.Criterion.Order.Asc("Id")).List<Company>();
-					var company = companies.FirstOrDefault(x => x.Id == licenseId) ?? companies.First();
-					company.TotalCount = companies.Count;
-					return company;
+					var companies = Companies.All(session);
+					return companies.FirstOrDefault(x => x.Id == licenseId) ?? companies.First();
 				}
 			}, "Błąd podczas odczytu danych firmy!");
 		}
@@ -161,10 +159,7 @@ namespace Ellenia.Core.Services
 					if (user == null)
 						return new List<Company>();
 
-					var companies = session.CreateCriteria<Company>().AddOrder(NHibernate.Criterion.Order.Asc("Id")).List<Company>();
-					foreach (var company in companies)
-						company.TotalCount = companies.Count;
-					return companies.Where(x => string.IsNullOrEmpty(user.Points) || user.Points.Contains(";" + x.Id + ";")).ToList();
+					return Companies.All(session).Where(x => Companies.InPoints(user.Points, x.Id)).ToList();
 				}
 			}, "Błąd podczas odczytu punktów użytkownika!");
 		}
