@@ -58,7 +58,7 @@ namespace Ellenia.Shelter.Services.Model
         /// A nullable result; null means no animal matched.
         /// </summary>
         int? GetAnimalId(string chipNo, int idCompany);
-        int? GetAnimalId(Number number, int idCompany);
+        int? GetAnimalId(Number number, int idCompany, bool notification = false);
         bool IsAnimalInShelter(int idAnimal);
         Animal GetAnimalData(int idAnimal);
         void DeleteAnimal(int idAnimal, string userSymbol);

@@ -27,7 +27,7 @@ CREATE VIEW notificationview AS
         n.date AS notificationdate,
         COALESCE(n.idnotificationtype, sc.notificationtype) AS idnotificationtype,
         n.number AS notificationno,
-        n.remarks AS notificationremarks,
+        n.description AS notificationremarks,
         n.iduser,
         COALESCE(n.idcustomer, 0) AS idcustomer,
         cu.name AS customer,

@@ -444,15 +444,17 @@ namespace Ellenia.Shelter.Services
             }, "Błąd podczas pobierania danych");
         }
 
-        public int? GetAnimalId(Number number, int idCompany)
+        public int? GetAnimalId(Number number, int idCompany, bool notification = false)
         {
             return HandleException(() =>
             {
                 using (var session = SessionFactory.OpenSession())
                 {
-                    // SingleOrDefault throws if the company has more than one admission with this
-                    // number.
-                    var input = session.QueryOver<Input>().Where(x => x.Number == number && x.IdCompany == idCompany).SingleOrDefault();
+                    // SingleOrDefault throws if the company has more than one admission (or
+                    // notification) with this number.
+                    var input = notification
+                        ? (Event)session.QueryOver<Notification>().Where(x => x.Number == number && x.IdCompany == idCompany).SingleOrDefault()
+                        : session.QueryOver<Input>().Where(x => x.Number == number && x.IdCompany == idCompany).SingleOrDefault();
                     return input?.IdAnimal;
                     
                 }
@@ -477,9 +479,9 @@ namespace Ellenia.Shelter.Services
                 {
                     using (var session = SessionFactory.OpenSession())
                     {
-                        // First() requires the animal to have at least one admission. The
-                        // admission supplies the company and number written to the audit log.
-                        var input = animal.Events.OfType<Input>().First();
+                        // The admission, or the notification of an animal never admitted,
+                        // supplies the company and number written to the audit log.
+                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
 
                         using (var transaction = session.BeginTransaction())
                         {
@@ -533,7 +535,7 @@ namespace Ellenia.Shelter.Services
                     using (var session = SessionFactory.OpenSession())
                     {
                         var animal = session.Get<Animal>(idAnimal);
-                        var input = animal.Events.OfType<Input>().First();
+                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
                         animal.Note = description;
                         using (var transaction = session.BeginTransaction())
                         {
@@ -588,7 +590,7 @@ namespace Ellenia.Shelter.Services
                     using (var session = SessionFactory.OpenSession())
                     {
                         var animal = session.Get<Animal>(idAnimal);
-                        var input = animal.Events.OfType<Input>().First();
+                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
                         using (var transaction = session.BeginTransaction())
                         {
                             // no selects the picture slot: 0 is the first picture, 1 the second,
@@ -641,7 +643,7 @@ namespace Ellenia.Shelter.Services
                     using (var session = SessionFactory.OpenSession())
                     {
                         var animal = session.Get<Animal>(animalPicture.IdAnimal);
-                        var input = animal.Events.OfType<Input>().First();
+                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
                         using (var transaction = session.BeginTransaction())
                         {
                             // Any value of no other than 0 targets the second slot. The old

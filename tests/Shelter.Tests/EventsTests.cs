@@ -141,27 +141,55 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal(new[] { "1", "2" }, numbers);
 		}
 
+		private static Notification Notify(string name)
+		{
+			var scheme = Shelter.Configuration.GetNotificationSchemes(Shelter.CompanyId).Single(x => x.NotificationType == 1);
+			var number = Events.GetNextNotificationNumber(DateTime.Today, scheme.NumberType, scheme.NumberPrefix, Shelter.CompanyId);
+			var animal = new Animal { Name = Shelter.Unique(name), IdKind = 2, Sex = 2 };
+			var notification = Shelter.Stamp(new Notification { Date = DateTime.Today, Number = new Number(number.ToShortString(), scheme.NumberPrefix), Schema = scheme, IdNotificationType = scheme.NotificationType, Description = "Przy drodze", Animal = animal });
+			Events.SaveEvent(notification, null, null);
+			return notification;
+		}
+
 		[Fact]
 		public void NotificationOfAFoundAnimal()
 		{
-			var scheme = Shelter.Configuration.GetNotificationSchemes(Shelter.CompanyId).Single(x => x.NotificationType == 1);
-			var date = DateTime.Today;
-			var number = Events.GetNextNotificationNumber(date, scheme.NumberType, scheme.NumberPrefix, Shelter.CompanyId);
-			var animal = new Animal { Name = Shelter.Unique("Znaleziony"), IdKind = 2, Sex = 2 };
-			var notification = Shelter.Stamp(new Notification { Date = date, Number = new Number(number.ToShortString(), scheme.NumberPrefix), Schema = scheme, IdNotificationType = scheme.NotificationType, Animal = animal });
-			Events.SaveEvent(notification, null, null);
+			var notification = Notify("Znaleziony");
+			var animal = notification.Animal;
 
 			var loader = Events.GetDataLoader(typeof(NotificationView));
 			loader.SetFilter(Expression.Eq("Name", animal.Name));
 			var row = loader.GetDataItems<NotificationView>().Single();
 			Assert.Equal(animal.Id, row.Id);
 			Assert.Equal(notification.Number, row.NotificationNo);
+			Assert.Equal("Przy drodze", row.NotificationRemarks);
+			Assert.Equal(animal.Id, Events.GetAnimalId(notification.Number, Shelter.CompanyId, true));
+			Assert.Null(Events.GetAnimalId(notification.Number, Shelter.CompanyId));
 			Assert.False(Events.IsAnimalInShelter(animal.Id));
 
 			notification = (Notification)Events.GetEvent(notification.Id);
 			notification.Remarks = "Przy lesie";
 			Events.UpdateEvent(notification);
 			Assert.Equal("Przy lesie", ((Notification)Events.GetEvent(notification.Id)).Remarks);
+		}
+
+		[Fact]
+		public void NotifiedAnimalIsCorrected()
+		{
+			var notification = Notify("Zgłoszony");
+			var animal = Events.GetAnimalData(notification.Animal.Id);
+			animal.Name += " Mały";
+			Events.UpdateAnimal(animal, "admin");
+			Events.UpdateAnnotations(animal.Id, "Płochliwy", "admin");
+			Events.UpdateAnimalPicture(new AnimalPicture { IdAnimal = animal.Id, Data = new byte[] { 7 } }, 0, "admin");
+			Assert.NotNull(Events.GetAnimalData(animal.Id).IdPicture);
+			Events.DeleteAnimalPicture(animal.Id, 0, "admin");
+
+			var saved = Events.GetAnimalData(animal.Id);
+			Assert.Equal(animal.Name, saved.Name);
+			Assert.Equal("Płochliwy", saved.Note);
+			Assert.Null(saved.IdPicture);
+			Assert.Equal(4L, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM eventslog WHERE idcompany = @p0 AND description LIKE @p1", Shelter.CompanyId, "%zwierzęcia: " + notification.Number + ",%")));
 		}
 
 		[Fact]

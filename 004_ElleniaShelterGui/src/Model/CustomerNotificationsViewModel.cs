@@ -95,7 +95,7 @@ namespace Ellenia.Shelter.Gui.Model
             if (model.Show(_parent.SelectedItem.Id)) {
                 //Jeżeli jest ustawiona opcja wyświetlenia po wprowadzeniu
                 if (Global.Settings.ShowAnimalCardAfterInsert)
-                    OnShowNotificationCard(model.IdAnimal);
+                    OnShowNotificationCard(model.Animal.Id);
                 else
                     RefreshItems();
             }

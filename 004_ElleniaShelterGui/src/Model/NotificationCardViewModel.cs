@@ -133,7 +133,7 @@ namespace Ellenia.Shelter.Gui.Model
 				)
 			);
 
-			_animalLoader.SetFilter(new ICriterion[] { filter, Expression.Eq("Type", 1) });
+			_animalLoader.SetFilter(new ICriterion[] { filter, Expression.Eq("Type", 3) });
 			QueryCollection = _animalLoader.GetDataItems<AnimalIdentifiersView>(0, 7);
 		}
 
@@ -197,7 +197,7 @@ namespace Ellenia.Shelter.Gui.Model
 
 				if (notificationNo.IsValidFormat)
 				{
-					IdAnimal = _eventsService.GetAnimalId(notificationNo, Global.CompanyId);
+					IdAnimal = _eventsService.GetAnimalId(notificationNo, Global.CompanyId, true);
 				}
 				else if (Animal.IsValidChip(Id))
 				{
@@ -417,7 +417,7 @@ namespace Ellenia.Shelter.Gui.Model
 			if (documentCode != null)
 			{
 				var documents = new List<Document>();
-				var templates = new List<Template> { new Template { Name = documentCode, Copies = 1 } };
+				var templates = new List<Template> { new Template { Name = documentCode, Copies = 1, IsChecked = true } };
 
 				ReportViewer.DoPrintout(viewer => viewer
 					.AddPlainCodes(new AnimalNCodes().GetItemCodes(Item))

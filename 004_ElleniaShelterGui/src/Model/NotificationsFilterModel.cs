@@ -344,15 +344,13 @@ namespace Ellenia.Shelter.Gui.Model
             if (Region > 0)
             {
                 criterions.Add(Expression.Eq("IdRegion", Region));
-                // Regions and Communes are lists indexed by position while Region and Commune hold
-                // ids, so the label is correct only while each id equals its list position.
-                CriterionDescription += String.Format("  Region: {0}", Regions[Region]);
+                CriterionDescription += String.Format("  Region: {0}", Regions.FirstOrDefault(x => x.Id == Region)?.Description);
             }
 
             if (Commune > 0)
             {
                 criterions.Add(Expression.Eq("IdCommune", Commune));
-                CriterionDescription += String.Format("  Gmina: {0}", Communes[Commune]);
+                CriterionDescription += String.Format("  Gmina: {0}", Communes.FirstOrDefault(x => x.Id == Commune)?.ShortName);
             }
 
             return criterions;
