@@ -1,6 +1,8 @@
 using System;
 using Autofac;
+using Ellenia.Core.Gui.Collections;
 using Ellenia.Core.Services.Model;
+using Ellenia.Shelter.Services.Model.Animals;
 using Ellenia.Shelter.Gui.Model;
 using Ellenia.Shelter.Gui.Reports;
 using Animal = Ellenia.Shelter.Services.Model.Animals.Animal;
@@ -11,18 +13,21 @@ namespace Ellenia.Shelter.Tests
 	[Collection("Database")]
 	public class AnimalCodesTests
 	{
-		[Fact]
-		public void AnimalCardCodesOfASavedAnimal()
+		public AnimalCodesTests()
 		{
-			// The program's container and principal, as App sets them up: the card reads its dictionaries
-			// through them.
+			// The program's container and principal, as App sets them up: the card and the filters
+			// read their dictionaries through them.
 			var builder = new ContainerBuilder();
 			builder.RegisterModule(new Ellenia.Core.Gui.Container());
 			builder.RegisterModule(new Ellenia.Shelter.Gui.Container());
 			ServiceLocator.Start(builder.Build());
 			PrincipalHelper.SetPrincipal(new CompanyPrincipal(new CompanyIdentity(null, ServiceLocator.GetService<IMaintenanceService>().GetCompany(0))));
 			Global.ResetAll();
+		}
 
+		[Fact]
+		public void AnimalCardCodesOfASavedAnimal()
+		{
 			var animal = Shelter.Admit("Kodowany", DateTime.Today.AddDays(-1), preferences: "1");
 			var codes = new AnimalCodes().GetItemCodes(new AnimalCard(Shelter.Events.GetAnimalData(animal.Id)));
 
@@ -30,6 +35,16 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal(animal.ChipNo, codes["zwie_chip"]);
 			Assert.Equal("Pies", codes["zwie_gatunek"]);
 			Assert.Equal(Animal.GetSexInfo(1), codes["zwie_plec"]);
+		}
+
+		[Fact]
+		public void RegistryFilterOfSpacesAddsNoCondition()
+		{
+			var animal = Shelter.Admit("Bez słów", DateTime.Today);
+			var items = new VirtualizingCollection<AnimalView>(Shelter.Events.GetDataLoader(typeof(AnimalView)));
+			items.Where(new AnimalsFilterModel { Identifier = " | ", Description = "   " }.BuildCriterions());
+
+			Assert.Contains(items, x => x.Id == animal.Id);
 		}
 	}
 }

@@ -34,7 +34,8 @@ namespace Ellenia.Core.Services.Model.Criteria
 
 		/// <summary>
 		/// Alternatives separated by "|" are joined with Or; within one alternative every word must
-		/// occur somewhere in the value, e.g. "ala kot|pies" gives (%ala% and %kot%) or %pies%.
+		/// occur somewhere in the value, e.g. "ala kot|pies" gives (%ala% and %kot%) or %pies%. A text
+		/// with no words adds no condition.
 		/// </summary>
 		public static ICriterion MultiLike(string propertyName, string text)
 		{
@@ -42,6 +43,7 @@ namespace Ellenia.Core.Services.Model.Criteria
 				.Select(x => x.Split(new[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries))
 				.Where(x => x.Length > 0)
 				.Select(words => words.Select(w => (ICriterion)Like(propertyName, "%" + w + "%")).Aggregate(And))
+				.DefaultIfEmpty(Or(IsNull(propertyName), IsNotNull(propertyName)))
 				.Aggregate(Or);
 		}
 	}

@@ -13,17 +13,19 @@ namespace Ellenia.Core.Gui.Model.Base
 	public class ValidationViewModel : ViewModel, IDataErrorInfo
 	{
 		private readonly Dictionary<string, string> _errors = new Dictionary<string, string>();
+		private bool _validatingPage;
 
 		/// <summary>
-		/// Checks one property; true when its value is valid.
+		/// Checks one property; true when its value is valid. Within a page's validation the first
+		/// failed check of a property stands; a check run alone clears its error when it passes.
 		/// </summary>
 		protected bool Validate<T>(Expression<Func<T>> property, Func<T, bool> isInvalid, string message)
 		{
 			var name = PropertyName(property);
 			var invalid = isInvalid(property.Compile()());
-			if (invalid)
+			if (invalid && !(_validatingPage && _errors.ContainsKey(name)))
 				_errors[name] = message;
-			else
+			else if (!invalid && !_validatingPage)
 				_errors.Remove(name);
 			OnPropertyChanged(name);
 			OnPropertyChanged(() => ErrorMessage);
@@ -49,7 +51,9 @@ namespace Ellenia.Core.Gui.Model.Base
 		protected bool ValidatePage(int page)
 		{
 			_errors.Clear();
-			return OnValidate(page) && !_errors.Any();
+			_validatingPage = true;
+			try { return OnValidate(page) && !_errors.Any(); }
+			finally { _validatingPage = false; }
 		}
 
 		/// <summary>

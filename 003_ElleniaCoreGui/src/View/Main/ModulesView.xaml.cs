@@ -10,7 +10,8 @@ namespace Ellenia.Core.Gui.View.Main
 {
 	/// <summary>
 	/// The modules of the main window (DataContext: ModulesViewModel); it shows while the model's
-	/// IsVisible is set. The keys of the current screen's commands run them.
+	/// IsVisible is set. The keys of the current screen's commands run them,
+	/// except keys typed into a text box.
 	/// </summary>
 	public partial class ModulesView : UserControl
 	{
@@ -23,7 +24,7 @@ namespace Ellenia.Core.Gui.View.Main
 		private void OnKeyDown(object sender, KeyEventArgs e)
 		{
 			var model = (DataContext as ModulesViewModel)?.CurrentModule?.CurrentOption?.Model;
-			if (model == null)
+			if (model == null || e.OriginalSource is System.Windows.Controls.Primitives.TextBoxBase)
 				return;
 
 			var key = e.Key == Key.System ? e.SystemKey : e.Key;
