@@ -431,7 +431,7 @@ namespace Ellenia.Shelter.Services
             {
                 using (ISession session = SessionFactory.OpenSession())
                 {
-                    var all = session.CreateCriteria<Box>().List<Box>();
+                    var all = session.CreateCriteria<Box>().Add(Restrictions.Eq("IdCompany", companyId)).List<Box>();
                     var changelog = new ChangeLog("Modyfikacja słownika boksów");
 
                     using (ITransaction transaction = session.BeginTransaction())

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Ellenia.Core.Services.Model;
 using Ellenia.Shelter.Services;
+using Ellenia.Shelter.Services.Model.Config;
 using Xunit;
 
 namespace Ellenia.Shelter.Tests
@@ -31,6 +34,26 @@ namespace Ellenia.Shelter.Tests
 			service.UpdateSetting(new Setting { Id = Ellenia.Shelter.Services.Model.Settings.Identifiers.CanAddSecondCustomer, Value = "1" }, company.Id, "admin");
 
 			Assert.True(service.GetSettings(company.Id).CanAddSecondCustomer);
+		}
+
+		[Fact]
+		public void SavingTheBoxesOfOnePointKeepsTheOtherPointsBoxes()
+		{
+			var service = new ConfigurationService();
+			var point = new Company { Name = Shelter.Unique("Punkt "), Type = (int)CompanyType.Shelter };
+			service.UpdateCompany(point, Shelter.CompanyId, "admin");
+			try
+			{
+				service.UpdateBoxes(point.Id, "admin", new List<Box> { new Box { IdCompany = point.Id, Sector = "B", Number = "1" } });
+				service.UpdateBoxes(Shelter.CompanyId, "admin", service.GetBoxes(Shelter.CompanyId));
+
+				Assert.Equal("B", service.GetBoxes(point.Id).Single().Sector);
+			}
+			finally
+			{
+				DatabaseFixture.Execute("DELETE FROM boxes WHERE idcompany = @p0", point.Id);
+				DatabaseFixture.Execute("DELETE FROM companies WHERE id = @p0", point.Id);
+			}
 		}
 	}
 }

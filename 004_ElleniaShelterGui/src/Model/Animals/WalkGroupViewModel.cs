@@ -245,7 +245,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             var viewModel = new VolunteerUpdateViewModel();
             if (!String.IsNullOrEmpty(user))
                 viewModel.Name = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(user);
-            if (viewModel.Show())
+            if (viewModel.Show(null))
             {
                 // Reset volunteers list
                 Global.ResetVolunteers();

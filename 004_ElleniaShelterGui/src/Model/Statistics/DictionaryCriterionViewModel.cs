@@ -24,7 +24,7 @@ namespace Ellenia.Shelter.Gui.Model.Statistics
             _onChanged = onChanged;
             Values = values;           
             // This overload always starts with -1 as the empty value; the other overload sets
-            // Empty afterwards.
+            // Empty and the starting value afterwards.
             Empty = -1;
             Value = -1;
         }
@@ -33,6 +33,7 @@ namespace Ellenia.Shelter.Gui.Model.Statistics
          : this (caption, property, values, (p, v) => (v != empty) ? Ellenia.Core.Services.Model.Criteria.Expression.Eq(p, v) : null, required, onChanged)
         {
             Empty = empty;
+            _value = empty;
         }
 
         public IDictionary<int, string> Values
