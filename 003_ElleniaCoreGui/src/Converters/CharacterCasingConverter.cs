@@ -12,17 +12,7 @@ namespace Ellenia.Core.Gui.Converters
 	{
 		public static string ApplyCharacterCasing(string text)
 		{
-			if (text == null)
-				return null;
-			switch (ServiceLocator.GetService<CoreSettings>().CharacterCasing)
-			{
-				case CharacterCasing.Upper:
-					return text.ToUpper();
-				case CharacterCasing.Lower:
-					return text.ToLower();
-				default:
-					return text;
-			}
+			return Model.TextCasing.Apply(text, ServiceLocator.GetService<CoreSettings>());
 		}
 
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

@@ -34,10 +34,7 @@ namespace Ellenia.Core.Gui.Model
 		{
 			var settings = _getSettings != null ? _getSettings() : null;
 			Item.Name = TextCasing.Apply(Item.Name.Trim(), settings);
-			Item.Address.Street = TextCasing.Apply(Item.Address.Street, settings);
-			Item.Address.City = TextCasing.Apply(Item.Address.City, settings);
-			Item.Address.Commune = TextCasing.Apply(Item.Address.Commune, settings);
-			Item.Address.Voivodoship = TextCasing.Apply(Item.Address.Voivodoship, settings);
+			TextCasing.Apply(Item.Address, settings);
 			try
 			{
 				ServiceLocator.GetService<ICoreConfigurationService>().UpdateCompany(Item, CurrentPoint.Id, CurrentPoint.User);

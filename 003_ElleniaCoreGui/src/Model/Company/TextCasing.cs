@@ -1,4 +1,5 @@
 using Ellenia.Core.Services.Model;
+using Ellenia.Core.Services.Model.Customers;
 
 namespace Ellenia.Core.Gui.Model
 {
@@ -20,6 +21,14 @@ namespace Ellenia.Core.Gui.Model
 				default:
 					return text;
 			}
+		}
+
+		public static void Apply(Address address, CoreSettings settings)
+		{
+			address.Street = Apply(address.Street, settings);
+			address.City = Apply(address.City, settings);
+			address.Commune = Apply(address.Commune, settings);
+			address.Voivodoship = Apply(address.Voivodoship, settings);
 		}
 	}
 }
