@@ -450,15 +450,25 @@ namespace Ellenia.Shelter.Services
             {
                 using (var session = SessionFactory.OpenSession())
                 {
-                    // SingleOrDefault throws if the company has more than one admission (or
+                    // UniqueResult throws if the company has more than one admission (or
                     // notification) with this number.
-                    var input = notification
-                        ? (Event)session.QueryOver<Notification>().Where(x => x.Number == number && x.IdCompany == idCompany).SingleOrDefault()
-                        : session.QueryOver<Input>().Where(x => x.Number == number && x.IdCompany == idCompany).SingleOrDefault();
+                    var input = session.CreateCriteria(notification ? typeof(Notification) : typeof(Input))
+                        .Add(Restrictions.Eq("Number", number))
+                        .Add(Restrictions.Eq("IdCompany", idCompany))
+                        .UniqueResult<Event>();
                     return input?.IdAnimal;
                     
                 }
             }, "Błąd podczas pobierania danych");
+        }
+
+        /// <summary>
+        /// The admission, or the notification of an animal never admitted: it supplies the
+        /// company and number written to the audit log of the animal's changes.
+        /// </summary>
+        private static Event LoggedEvent(Animal animal)
+        {
+            return animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
         }
 
         public Animal GetAnimalData(int idAnimal)
@@ -479,9 +489,7 @@ namespace Ellenia.Shelter.Services
                 {
                     using (var session = SessionFactory.OpenSession())
                     {
-                        // The admission, or the notification of an animal never admitted,
-                        // supplies the company and number written to the audit log.
-                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
+                        var input = LoggedEvent(animal);
 
                         using (var transaction = session.BeginTransaction())
                         {
@@ -535,7 +543,7 @@ namespace Ellenia.Shelter.Services
                     using (var session = SessionFactory.OpenSession())
                     {
                         var animal = session.Get<Animal>(idAnimal);
-                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
+                        var input = LoggedEvent(animal);
                         animal.Note = description;
                         using (var transaction = session.BeginTransaction())
                         {
@@ -590,7 +598,7 @@ namespace Ellenia.Shelter.Services
                     using (var session = SessionFactory.OpenSession())
                     {
                         var animal = session.Get<Animal>(idAnimal);
-                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
+                        var input = LoggedEvent(animal);
                         using (var transaction = session.BeginTransaction())
                         {
                             // no selects the picture slot: 0 is the first picture, 1 the second,
@@ -643,7 +651,7 @@ namespace Ellenia.Shelter.Services
                     using (var session = SessionFactory.OpenSession())
                     {
                         var animal = session.Get<Animal>(animalPicture.IdAnimal);
-                        var input = animal.Events.OfType<Input>().FirstOrDefault() ?? (Event)animal.Events.OfType<Notification>().First();
+                        var input = LoggedEvent(animal);
                         using (var transaction = session.BeginTransaction())
                         {
                             // Any value of no other than 0 targets the second slot. The old
