@@ -23,7 +23,7 @@ namespace Ellenia.Shelter.Tests
 
 			Assert.Equal("BureauBlack", service.GetSettings(company.Id).ColorScheme);
 			Assert.Equal("BureauBlue", service.GetSettings(0).ColorScheme);
-			Assert.Equal(1L, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM eventslog WHERE username = 'admin' AND description LIKE '%203%'")));
+			Assert.Equal(1L, Convert.ToInt64(DatabaseFixture.Execute("SELECT count(*) FROM eventslog WHERE username = 'admin' AND description LIKE 'Modyfikacja ustawienia 203:%'")));
 		}
 
 		[Fact]
