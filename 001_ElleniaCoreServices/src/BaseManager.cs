@@ -46,10 +46,10 @@ namespace Ellenia.Core.Services
 		}
 
 		/// <summary>
-		/// True only when the entry assembly is named "Core.Services.Host"; GetEntryAssembly can
-		/// return null when not started from a managed executable.
+		/// True only when the entry assembly is named "Core.Services.Host"; false where there is no
+		/// managed entry assembly.
 		/// </summary>
-		protected bool IsServiceMode { get { return System.Reflection.Assembly.GetEntryAssembly().GetName().Name == "Core.Services.Host"; }}
+		protected bool IsServiceMode { get { var entry = System.Reflection.Assembly.GetEntryAssembly(); return entry != null && entry.GetName().Name == "Core.Services.Host"; }}
 
 		protected void Dispose()
 		{

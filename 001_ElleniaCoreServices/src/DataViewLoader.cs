@@ -73,14 +73,13 @@ namespace Ellenia.Core.Services
 					{
 						var criterion = c as Ellenia.Core.Services.Model.Criteria.SimpleExpression;
 						// A dotted name like "Customer.Name" filters through a joined sub-criteria
-						// on Customer using Name; only Eq and Like survive, other types become
-						// null in SubCriterionClone and then reach the throw in
-						// CriteriaBuilder.Create.
+						// on Customer using Name, one sub-criteria a path.
 						var index = criterion.PropertyName.IndexOf('.');
 						if (index > 0)
 						{
 							var clone = SubCriterionClone(criterion);
-							criteria.CreateCriteria(criterion.PropertyName.Substring(0, index)).Add(CriteriaBuilder.Create(clone));
+							var path = criterion.PropertyName.Substring(0, index);
+							(criteria.GetCriteriaByPath(path) ?? criteria.CreateCriteria(path)).Add(CriteriaBuilder.Create(clone));
 						}
 						else
 						{
@@ -218,6 +217,22 @@ namespace Ellenia.Core.Services
 			if (c is Ellenia.Core.Services.Model.Criteria.Like)
 			{
 				return Criteria_Expression.Like(propertyName, c.Value);
+			}
+			if (c is Ellenia.Core.Services.Model.Criteria.Ge)
+			{
+				return Criteria_Expression.Ge(propertyName, c.Value);
+			}
+			if (c is Ellenia.Core.Services.Model.Criteria.Gt)
+			{
+				return Criteria_Expression.Gt(propertyName, c.Value);
+			}
+			if (c is Ellenia.Core.Services.Model.Criteria.Le)
+			{
+				return Criteria_Expression.Le(propertyName, c.Value);
+			}
+			if (c is Ellenia.Core.Services.Model.Criteria.Lt)
+			{
+				return Criteria_Expression.Lt(propertyName, c.Value);
 			}
 
 			return null;

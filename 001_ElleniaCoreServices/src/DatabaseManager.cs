@@ -56,10 +56,10 @@ namespace Ellenia.Core.Services
 		}
 
 		/// <summary>
-		/// Points the same connection string at master; if Initial Catalog is the last item with no
-		/// trailing semicolon, the pattern does not match and the string is returned unchanged.
+		/// Points the same connection string at master, whether it names the database by Initial Catalog
+		/// or by Database.
 		/// </summary>
-		private string MasterConnectionString { get { return Regex.Replace(_connectionString, @"Initial Catalog=(.*?;)", "Initial Catalog=master;", RegexOptions.IgnoreCase); } }
+		private string MasterConnectionString { get { return Regex.Replace(_connectionString, @"(Initial Catalog|Database)=[^;]*", "$1=master", RegexOptions.IgnoreCase); } }
 
 		private void CreateDatabase()
 		{
@@ -154,9 +154,8 @@ namespace Ellenia.Core.Services
 
 		private string[] SplitCommands(string command)
 		{
-			// Splits on lines starting with GO, like the batch separator; with Multiline and no
-			// end anchor, any line that merely begins with "go" also splits.
-			var regex = new Regex("^GO", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+			// Splits on lines holding only GO, the batch separator.
+			var regex = new Regex(@"^[ \t]*GO[ \t]*\r?$", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 			var cmds = regex.Split(command);
 			return cmds.Select(x => x.Trim()).Where(x => !string.IsNullOrEmpty(x)).ToArray();
 		}

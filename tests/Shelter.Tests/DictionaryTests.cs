@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Shelter.Services;
 using Ellenia.Shelter.Services.Model.Config;
 using Xunit;
@@ -48,6 +49,11 @@ namespace Ellenia.Shelter.Tests
 			_service.UpdateKind(1, "admin", kind);
 			Assert.Equal(new[] { "Karzeł" }, _service.GetKinds(1).Single(x => x.Id == kind.Id).Races.Select(x => x.Description));
 			Assert.True(_service.CanDeleteKind(1, kind.Id));
+
+			// Two filters through one association share its join.
+			var races = _service.GetDataLoader(typeof(Race));
+			races.SetFilter(new List<ICriterion> { Expression.Eq("Kind.Id", kind.Id), Expression.Like("Kind.Description", "Kr%") });
+			Assert.Equal("Karzeł", races.GetDataItems<Race>().Single().Description);
 		}
 
 		[Fact]

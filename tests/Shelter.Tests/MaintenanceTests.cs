@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Ellenia.Core.Services;
 using Ellenia.Core.Services.Model;
 using Ellenia.Shelter.Services;
 using Ellenia.Shelter.Services.Model.Config;
@@ -52,6 +54,36 @@ namespace Ellenia.Shelter.Tests
 				DatabaseFixture.Execute("UPDATE updates SET date = date + interval '4 months'");
 			}
 			Assert.Equal(created, DatabaseFixture.Execute("SELECT min(date) FROM updates"));
+		}
+
+		[Fact]
+		public void UpdateScriptIsSplitOnlyAtLinesOfGo()
+		{
+			var script = "CREATE TABLE splitcheck (id int,\ngoal int)\n GO \r\nINSERT INTO splitcheck (goal) VALUES (7)";
+			new DatabaseManager(DatabaseFixture.ConnectionString, new OneUpdate(script), log4net.LogManager.GetLogger("Tests")).Update("test", false);
+			try
+			{
+				Assert.Equal(7, DatabaseFixture.Execute("SELECT goal FROM splitcheck"));
+			}
+			finally
+			{
+				DatabaseFixture.Execute("DROP TABLE splitcheck");
+			}
+		}
+
+		private class OneUpdate : IDatabaseUpdatesProvider
+		{
+			private readonly string _script;
+
+			public OneUpdate(string script)
+			{
+				_script = script;
+			}
+
+			public IList<UpdateInfo> GetUpdates(string[] appliedUpdates, string viewsVersion)
+			{
+				return new List<UpdateInfo> { new UpdateInfo { Name = "splitcheck", Script = _script, IsFixed = true } };
+			}
 		}
 	}
 }
