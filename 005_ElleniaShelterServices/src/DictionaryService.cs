@@ -20,6 +20,7 @@ namespace Ellenia.Shelter.Services
                 using (var session = SessionFactory.OpenSession())
                 {
                     return session.CreateCriteria<T>()
+                                  .Add(OfCompany<T>(idCompany))
                                   .AddOrder(Order.Asc("Sequence"))
                                   .List<T>();
                 }
@@ -60,9 +61,9 @@ namespace Ellenia.Shelter.Services
             {
                 using (var session = SessionFactory.OpenSession())
                 {
-                    // Reads every row of T with no company filter, so rows left out of items are
-                    // deleted whatever company they belong to.
-                    var dbItems = session.CreateCriteria(typeof(T)).List<T>();
+                    // Reads the company's rows of T, so only its own rows left out of items are
+                    // deleted.
+                    var dbItems = session.CreateCriteria(typeof(T)).Add(OfCompany<T>(companyId)).List<T>();
 
                     var changeLog = new ChangeLog(title);
 
@@ -108,6 +109,15 @@ namespace Ellenia.Shelter.Services
                     }
                 }
             }, "Błąd podczas zapisu danych!");
+        }
+
+        /// <summary>
+        /// The company's rows where the items of T carry IdCompany, as stores do; every row of a
+        /// dictionary shared by all companies.
+        /// </summary>
+        private static ICriterion OfCompany<T>(int companyId)
+        {
+            return typeof(T).GetProperty("IdCompany") == null ? (ICriterion)Restrictions.Conjunction() : Restrictions.Eq("IdCompany", companyId);
         }
 
         /// <summary>

@@ -284,7 +284,7 @@ namespace Ellenia.Shelter.Services
                             {
                                 item.Animal.IdBox = (item as ChangeBox).IdBox;
                             }
-                            if (item is Cure && (item as Cure).CureType == 3 && item == item.Animal.Events.OfType<Cure>().LastOrDefault())
+                            if (item is Cure && (item as Cure).CureType == 3 && item == item.Animal.Events.OfType<Cure>().LastOrDefault(x => x.CureType == 3))
                              {
                                 item.Animal.Castration = item.Date;
                             }
@@ -407,12 +407,12 @@ namespace Ellenia.Shelter.Services
                 if (item is Output && prevInputOutput is Output)
                     throw new Exception("Nie można zarejestrować wydania z podaną datą. Brak przyjęcia z wcześniejszą datą");
 
-                // Finds the earliest admission or release dated on or after this event. Only Ids
-                // above the previous match are considered, so the event found by the backward
-                // search is never picked up again as the next one on a shared date.
+                // Finds the earliest admission or release dated on or after this event. On the
+                // event's own date only Ids above the previous match are considered, so the event
+                // found by the backward search is never picked up again as the next one.
                 var nextInputOutput =
                     item.Animal.Events.Where(
-                        e => e.Id != item.Id && e.Id > (prevInputOutput?.Id??0) && (e is Input || e is Output) && e.Date >= item.Date).OrderBy(
+                        e => e.Id != item.Id && (e.Date > item.Date || e.Id > (prevInputOutput?.Id??0)) && (e is Input || e is Output) && e.Date >= item.Date).OrderBy(
                             x => x.Date).ThenBy(x => x.Id).FirstOrDefault();
                 // Rejecting a following event of the same kind keeps the alternation intact when
                 // an event is inserted or moved into the middle of the history. For example, with

@@ -58,6 +58,11 @@ namespace Ellenia.Shelter.Tests
 			Assert.Contains("Brak wydania", Assert.Throws<Exception>(() => Shelter.Readmit(animal, DateTime.Today)).InnerException.Message);
 			Shelter.Release(Events.GetAnimalData(animal.Id), DateTime.Today.AddDays(-5));
 			Assert.Contains("Brak przyjęcia", Assert.Throws<Exception>(() => Shelter.Release(Events.GetAnimalData(animal.Id), DateTime.Today)).InnerException.Message);
+
+			// A history entered out of date order: the later admission has the lower id.
+			var back = Shelter.Admit("Burek", DateTime.Today.AddDays(-2));
+			Shelter.Release(Events.GetAnimalData(back.Id), DateTime.Today.AddDays(-5));
+			Assert.Contains("przyjęcie z data późniejszą", Assert.Throws<Exception>(() => Shelter.Readmit(Events.GetAnimalData(back.Id), DateTime.Today.AddDays(-3))).InnerException.Message);
 		}
 
 		[Fact]
@@ -96,7 +101,11 @@ namespace Ellenia.Shelter.Tests
 			var animal = Shelter.Admit("Mruczek", DateTime.Today.AddDays(-5));
 			var castration = Shelter.Configuration.GetCureSchemes(Shelter.CompanyId).Single(x => x.CureType == 3);
 
-			Events.SaveEvent(Shelter.Stamp(new Cure { Date = DateTime.Today.AddDays(-4), CureType = 3, Schema = castration, Animal = animal }), null, null);
+			Events.SaveEvent(Shelter.Stamp(new Cure { Date = DateTime.Today.AddDays(-5), CureType = 3, Schema = castration, Animal = animal }), null, null);
+			Events.SaveEvent(Shelter.Stamp(new Cure { Date = DateTime.Today.AddDays(-3), CureType = 1, Diagnosis = "Odrobaczanie", Animal = Events.GetAnimalData(animal.Id) }), null, null);
+			var castrated = (Cure)Events.GetEvent(Events.GetAnimalData(animal.Id).Events.OfType<Cure>().Single(x => x.CureType == 3).Id);
+			castrated.Date = DateTime.Today.AddDays(-4);
+			Events.UpdateEvent(castrated);
 			Events.SaveEvent(Shelter.Stamp(new Weighting { Date = DateTime.Today.AddDays(-3), Weight = 4.2m, Animal = Events.GetAnimalData(animal.Id) }), null, null);
 			Events.SaveEvent(Shelter.Stamp(new Vaccination { Date = DateTime.Today.AddDays(-3), IdVaccine = 0, ValidDate = DateTime.Today.AddYears(1), Animal = Events.GetAnimalData(animal.Id) }), null, null);
 			var change = Shelter.Stamp(new ChangeBox { Date = DateTime.Today, Box = boxes[1], PrevBox = boxes[0], Animal = Events.GetAnimalData(animal.Id) });
@@ -109,7 +118,7 @@ namespace Ellenia.Shelter.Tests
 			Assert.Equal(boxes[1].ToString(), ((ChangeBox)Events.GetEvent(change.Id)).Box.ToString());
 
 			Events.DeleteEvent(change.Id, "admin");
-			Events.DeleteEvent(animal.Events.OfType<Cure>().Single().Id, "admin");
+			Events.DeleteEvent(animal.Events.OfType<Cure>().Single(x => x.CureType == 3).Id, "admin");
 			animal = Events.GetAnimalData(animal.Id);
 			Assert.Equal(boxes[0].Id, animal.IdBox);
 			Assert.Null(animal.Castration);

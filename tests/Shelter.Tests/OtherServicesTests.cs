@@ -75,8 +75,11 @@ namespace Ellenia.Shelter.Tests
 		{
 			var service = new StoreService();
 			var name = Shelter.Unique("Magazyn");
+			var otherCompanys = DatabaseFixture.Execute("INSERT INTO stores (idcompany, description) VALUES (@p0, 'Obcy') RETURNING id", Shelter.CompanyId + 1);
 			service.UpdateStores(Shelter.CompanyId, "admin", service.GetStores(Shelter.CompanyId).Concat(new[] { new Store { Description = name } }).ToList());
 			var store = service.GetStores(Shelter.CompanyId).Single(x => x.Description == name);
+			Assert.DoesNotContain(service.GetStores(Shelter.CompanyId), x => x.Description == "Obcy");
+			Assert.Equal(1L, DatabaseFixture.Execute("SELECT count(*) FROM stores WHERE id = @p0", otherCompanys));
 
 			var food = store.NewCategory();
 			food.Description = "Karma";
