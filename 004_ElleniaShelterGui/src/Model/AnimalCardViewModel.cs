@@ -99,9 +99,10 @@ namespace Ellenia.Shelter.Gui.Model
 
 		protected override void OnActivate()
 		{
-			// Reset animal if company has been changed
+			// Reset animal if company has been changed (an animal asked for by FilterById stays)
 			if (Item != null && Global.CompanyId != Item.Input.IdCompany)
 			{
+				if (IdAnimal == Item.Animal.Id) IdAnimal = null;
 				Id = null;
 			}
 
@@ -221,6 +222,7 @@ namespace Ellenia.Shelter.Gui.Model
 				// event from the previous tab.
 				SelectedEvent = null;
 				SetProperty(ref _selectedPage, value, () => SelectedPage);
+				RefreshCommandsState();
 			}
 		}
 

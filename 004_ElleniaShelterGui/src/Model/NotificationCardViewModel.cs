@@ -80,9 +80,13 @@ namespace Ellenia.Shelter.Gui.Model
 
 		protected override void OnActivate()
 		{
-			// The card belongs to another company, so Id is cleared. That also cancels the loaded
-			// animal before the refresh below.
-			if (Item != null && Global.CompanyId != Item.Notification.IdCompany) Id = null;
+			// The card belongs to another company, so Id is cleared, and so is its animal unless
+			// FilterById has asked for another one, before the refresh below.
+			if (Item != null && Global.CompanyId != Item.Notification.IdCompany)
+			{
+				if (IdAnimal == Item.Animal.Id) IdAnimal = null;
+				Id = null;
+			}
 
 			RefreshData();
 

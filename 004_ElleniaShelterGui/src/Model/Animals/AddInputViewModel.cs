@@ -563,10 +563,10 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                     // after the admission date.
                     Validate(() => Quarantine, x => x != null && x <= Date, "Data kwarantanny musi być późniejsza od daty przyjęcia");
 
-                    // A commune typed as free text is resolved by short name, and only while the
-                    // animal has no commune id yet. If the user chooses to add it, the dictionary
-                    // editor opens, but the id stays unresolved on this pass.
-                    if (Animal.IdCommune == null && !string.IsNullOrEmpty(SelectedCommune))
+                    // A commune typed as free text is resolved by short name on every pass. If the
+                    // user chooses to add it, the dictionary editor opens, but the id stays
+                    // unresolved on this pass.
+                    if (!string.IsNullOrEmpty(SelectedCommune))
                     {
                         Animal.IdCommune = Communes.FirstOrDefault(x => x.ShortName == SelectedCommune)?.Id;
                         if (Animal.IdCommune == null)

@@ -50,7 +50,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             Item = input;
             CustomerData.Customer = Item.Customer;
             // SelectedBox stays null if the animal's box is no longer in the cached list, and
-            // OnSaving then reads SelectedBox.Id.
+            // page 0 then asks for a box before OnSaving reads SelectedBox.Id.
             SelectedBox = Boxes.FirstOrDefault(x => x.Id == Item.Animal.IdBox);
 
             Schemes = _configService.GetInputSchemes(Global.CompanyId);
@@ -106,12 +106,13 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                     }
                 }
 
+                Validate(() => SelectedBox, x => x == null, "Wybierz numer boksu");
+
                 // check commune & region
-                if (!Item.Animal.IdCommune.HasValue && !string.IsNullOrEmpty(SelectedCommune))
+                if (!string.IsNullOrEmpty(SelectedCommune))
                 {
-                    // Typed text is matched to a commune by ShortName exactly; the id is written
-                    // into the record during validation, and later passes skip this block once the
-                    // id is set.
+                    // Typed text is matched to a commune by ShortName exactly on every pass; the id
+                    // is written into the record during validation.
                     Item.Animal.IdCommune = Communes.FirstOrDefault(x => x.ShortName == SelectedCommune)?.Id;
                     if (!Item.Animal.IdCommune.HasValue)
                     {

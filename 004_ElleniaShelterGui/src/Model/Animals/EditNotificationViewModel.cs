@@ -71,7 +71,6 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         public NotificationScheme SelectedSchema
         {
             get { return _selectedSchema; }
-            // SetSchema dereferences SelectedSchema, so assigning null here would throw.
             set { SetProperty(ref _selectedSchema, value, () => SelectedSchema); SetSchema(); }
         }
 
@@ -223,6 +222,10 @@ namespace Ellenia.Shelter.Gui.Model.Animals
 
         private void SetSchema()
         {
+            // A scheme missing from the company's list (e.g. deleted) leaves the stored one.
+            if (SelectedSchema == null)
+                return;
+
             Item.Schema = SelectedSchema;
             Item.IdNotificationType = SelectedSchema.NotificationType;
         }
