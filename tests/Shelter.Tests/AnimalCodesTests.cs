@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using Autofac;
 using Ellenia.Core.Gui.Collections;
 using Ellenia.Core.Services.Model;
+using Ellenia.Core.Services.Model.Customers;
 using Ellenia.Shelter.Services.Model.Animals;
 using Ellenia.Shelter.Gui.Model;
+using Ellenia.Shelter.Gui.Model.Common;
 using Ellenia.Shelter.Gui.Reports;
 using Animal = Ellenia.Shelter.Services.Model.Animals.Animal;
 using Xunit;
@@ -45,6 +48,28 @@ namespace Ellenia.Shelter.Tests
 			items.Where(new AnimalsFilterModel { Identifier = " | ", Description = "   " }.BuildCriterions());
 
 			Assert.Contains(items, x => x.Id == animal.Id);
+		}
+
+		[Fact]
+		public void ReleasedRegistryFiltersBySize()
+		{
+			var animal = Shelter.Admit("Bez rozmiaru", DateTime.Today.AddDays(-1));
+			Shelter.Release(Shelter.Events.GetAnimalData(animal.Id), DateTime.Today);
+			var items = new VirtualizingCollection<AnimalOutView>(Shelter.Events.GetDataLoader(typeof(AnimalOutView)));
+			items.Where(new AnimalsOutFilterModel { Size = Global.Sizes.First().Id }.BuildCriterions());
+
+			Assert.DoesNotContain(items, x => x.IdAnimal == animal.Id);
+		}
+
+		[Fact]
+		public void EditingIsDisabledOnSwitchingToTheEmptySecondCustomer()
+		{
+			var model = new CustomerDataViewModel(secondCustomerVisible: true) { Customer = new Customer { Name = "Pierwsza osoba" } };
+			var enabled = model.EditCustomerCommand.CanExecute(null);
+			model.EditCustomerCommand.CanExecuteChanged += (s, e) => enabled = model.EditCustomerCommand.CanExecute(null);
+			model.SecondCustomer = true;
+
+			Assert.False(enabled);
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace Ellenia.Shelter.Gui.Helpers
                     // Utworzenie zdjęcia
                     return new PictureData
                     {
-                        Data = ms.GetBuffer(),
+                        Data = ms.ToArray(),
                         Image = img
                     };
                 }

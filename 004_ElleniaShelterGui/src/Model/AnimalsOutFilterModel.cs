@@ -154,6 +154,12 @@ namespace Ellenia.Shelter.Gui.Model
                 CriterionDescription += "  Płeć: " + Sexes[Sex];
             }
 
+            if (Size > 0)
+            {
+                crits.Add(Expression.Eq("IdSize", Size));
+                CriterionDescription += "  Rozmiar: " + Sizes.FirstOrDefault(x => x.Id == Size)?.Description;
+            }
+
             if (Region > 0)
             {
                 crits.Add(Expression.Eq("IdRegion", Region));

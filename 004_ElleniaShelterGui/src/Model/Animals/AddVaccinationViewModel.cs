@@ -331,7 +331,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             {
                 // The scheme keeps vaccine ids as text joined by ';'. For "3;7", only vaccines
                 // with Id 3 and 7 are kept. A null value gives an empty list, not null.
-                var tmp = SelectedSchema.Vaccines?.Split(';');
+                var tmp = SelectedSchema?.Vaccines?.Split(';');
                 Vaccines =
                     Global.Vaccines.Where(
                         x => (tmp?.Contains($"{x.Id}") == true))

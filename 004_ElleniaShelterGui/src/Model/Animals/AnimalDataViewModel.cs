@@ -90,6 +90,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         {
             // Only null or empty names are rejected. A name made only of spaces passes.
             Validate(() => Name, x => String.IsNullOrEmpty(x), "Wprowadź nazwę zwierzęcia");
+            Validate(() => SelectedKind, x => x == null, "Wybierz gatunek zwierzęcia");
 
             return base.OnValidate(page);
         }

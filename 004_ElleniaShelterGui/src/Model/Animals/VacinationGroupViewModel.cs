@@ -63,6 +63,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 }
             }
 
+            Validate(() => Vaccine, x => x == null, "Wybierz rodzaj szczepionki");
+
             return base.OnValidate(page);
         }
 
@@ -79,7 +81,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
 
             Item.ValidDate = ValidDate;
             Item.SerieAndNumber = SerieAndNumber;
-            // Vaccine must be non-null here, since its Id is read directly.
+            // Vaccine is non-null here because validation requires it.
             Item.IdVaccine = Vaccine.Id;
 
             Item.SetIdentityData();

@@ -54,12 +54,11 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 if (IdUser1 == 0)
                 {
                     // If the user agrees, the unknown name goes to the add-volunteer dialog. When
-                    // that dialog is saved, IdUser1 gets the new id. When it is cancelled, IdUser1
-                    // stays 0 and no error is recorded here.
+                    // that dialog is saved, IdUser1 gets the new id. When the user declines or the
+                    // dialog is cancelled, IdUser1 stays 0 and the name is marked as unknown.
                     if (MessageBox.ShowQuestion("Wprowadzony wolontariusz nie istnieje w słowniku.\nCzy chcesz go dodać do słownika?", false))
                         OnAddVolunteer(SelectedUser);
-                    else
-                        Validate(() => SelectedUser, x => true, "Wprowadzony wolontariusz nie istnieje w słowniku");
+                    Validate(() => SelectedUser, x => IdUser1 == 0, "Wprowadzony wolontariusz nie istnieje w słowniku");
                 }
             }
 

@@ -126,8 +126,10 @@ namespace Ellenia.Shelter.Gui.Model.Common
             set
             {
                 SetProperty(ref _secondCustomer, value, () => SecondCustomer);
-                // Toggling switches the slot Customer reads, so bindings on Customer must be told.
+                // Toggling switches the slot Customer reads, so bindings on Customer and the edit
+                // command's availability must be told.
                 OnPropertyChanged(() => Customer);
+                EditCustomerCommand.RaiseCanExecuteCommand();
             }
         }
 
