@@ -564,23 +564,25 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                     Validate(() => Quarantine, x => x != null && x <= Date, "Data kwarantanny musi być późniejsza od daty przyjęcia");
 
                     // A commune typed as free text is resolved by short name on every pass. If the
-                    // user chooses to add it, the dictionary editor opens, but the id stays
-                    // unresolved on this pass.
+                    // user chooses to add it, the dictionary editor opens and the commune is looked
+                    // up again; one still missing is an error.
                     if (!string.IsNullOrEmpty(SelectedCommune))
                     {
                         Animal.IdCommune = Communes.FirstOrDefault(x => x.ShortName == SelectedCommune)?.Id;
                         if (Animal.IdCommune == null)
                         {
                             if (MessageBox.ShowQuestion("Wprowadzona gmina nie istnieje w słowniku.\nCzy chcesz ją dodać do słownika?"))
+                            {
                                 OnDefineCommunes();
-                            else
-                                Validate(() => SelectedCommune, x => true, "Wprowadzona gmina nie istnieje w słowniku");
+                                Animal.IdCommune = Communes.FirstOrDefault(x => x.ShortName == SelectedCommune)?.Id;
+                            }
+                            Validate(() => SelectedCommune, x => Animal.IdCommune == null, "Wprowadzona gmina nie istnieje w słowniku");
                         }
                     }
 
-                    // A region is matched by description. A new one can be added on the spot and
-                    // its id written straight to the animal.
-                    if (Animal.IdRegion == null && !string.IsNullOrEmpty(SelectedRegion))
+                    // A region is matched by description on every pass. A new one can be added on
+                    // the spot and its id written straight to the animal.
+                    if (!string.IsNullOrEmpty(SelectedRegion))
                     {
                         Animal.IdRegion = Regions.FirstOrDefault(x => x.Description == SelectedRegion)?.Id;
                         if (Animal.IdRegion == null)

@@ -277,8 +277,9 @@ namespace Ellenia.Shelter.Gui.Model.Animals
       set
       {
         SetProperty(ref _selectedKind, value, () => SelectedKind);
-        // The races command's can-execute depends on SelectedKind, so it has to be re-queried
-        // whenever the kind changes.
+        // Races and the races command's can-execute depend on SelectedKind, so both have to be
+        // re-queried whenever the kind changes.
+        OnPropertyChanged(() => Races);
         DefineRacesCommand.RaiseCanExecuteCommand();
         OnPropertyChanged(() => DefineRacesCommand);
       }

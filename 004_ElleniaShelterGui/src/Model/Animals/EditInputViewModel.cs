@@ -119,19 +119,18 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                         if (Ellenia.Core.Gui.Model.Base.MessageBox.ShowQuestion("Wprowadzona gmina nie istnieje w słowniku.\nCzy chcesz ją dodać do słownika?",
                             false))
                         {
-                            // After the commune dictionary is edited the id is still unset, so the
-                            // next validation pass tries the match again.
+                            // After the commune dictionary is edited the match is tried again; a
+                            // commune still missing stays an error below.
                             OnDefineCommunes();
+                            Item.Animal.IdCommune = Communes.FirstOrDefault(x => x.ShortName == SelectedCommune)?.Id;
                         }
-                        else
-                        {
-                            Validate(() => SelectedCommune, x => true, "Wprowadzona gmina nie istnieje w słowniku");
-                        }
+                        Validate(() => SelectedCommune, x => !Item.Animal.IdCommune.HasValue, "Wprowadzona gmina nie istnieje w słowniku");
                     }
                 }
-                if (!Item.Animal.IdRegion.HasValue && !string.IsNullOrEmpty(SelectedRegion))
+                if (!string.IsNullOrEmpty(SelectedRegion))
                 {
-                    // Regions are matched by Description, not by ShortName as communes are.
+                    // Regions are matched by Description on every pass, not by ShortName as
+                    // communes are.
                     Item.Animal.IdRegion = Regions.FirstOrDefault(x => x.Description == SelectedRegion)?.Id;
                     if (!Item.Animal.IdRegion.HasValue)
                     {
