@@ -47,7 +47,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
 		public CureScheme SelectedSchema { get => _selectedSchema; set { SetProperty(ref _selectedSchema, value, ()=> SelectedSchema); SetSchema(); } }
 		/// <summary>
 		/// Any scheme change discards the listed items and draws a fresh number for the current
-		/// Date and the scheme's number type. A null scheme blanks prefix and number.
+		/// Date and the scheme's number type; a new treatment gets one empty item. A null scheme
+		/// blanks prefix and number.
 		/// </summary>
 		void SetSchema()
 		{
@@ -56,7 +57,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
 			{
 				NumberPrefix = SelectedSchema.NumberPrefix;
 				Number = _eventsService.GetNextCureNumber(Date, SelectedSchema.NumberType, NumberPrefix, Global.CompanyId).ToShortString();
-				OnAddItem();
+				if (Item.Id == 0)
+					OnAddItem();
 			}
 			else
 			{
@@ -129,8 +131,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
 				Schemes.FirstOrDefault(x => x.Id == Item.Schema.Id);
 
 			// Assigning through the property runs SetSchema, which fills prefix and number and
-			// adds the first empty item. Items must already exist here, or that item would be
-			// lost.
+			// adds the first empty item to a new treatment. Items must already exist here, or that
+			// item would be lost.
 			SelectedSchema = scheme;
 
 			base.OnInitialize();

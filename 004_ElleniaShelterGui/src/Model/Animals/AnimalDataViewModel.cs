@@ -142,7 +142,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             }
         }
         /// <summary>
-        /// The races command depends on this value, so each change re-raises its CanExecute.
+        /// The race list and the races command depend on this value, so each change re-raises
+        /// Races and the command's CanExecute.
         /// </summary>
         public Kind SelectedKind
         {
@@ -150,6 +151,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             set
             {
                 SetProperty(ref _selectedKind, value, () => SelectedKind);
+
+                OnPropertyChanged(() => Races);
 
                 DefineRacesCommand.RaiseCanExecuteCommand();
 

@@ -74,8 +74,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 // A typed volunteer name is matched exactly against Symbol; no match leaves
                 // IdUser1 at 0, which triggers the add prompt below.
                 this.IdUser1 = this.Volunteers.FirstOrDefault(x => x.Symbol == this.SelectedUser)?.Id ?? 0;
-                // Still 0 here means the typed text is not in the dictionary; declining the prompt
-                // records a validation error on SelectedUser.
+                // Still 0 here means the typed text is not in the dictionary; declining the prompt,
+                // or cancelling the add dialog, records a validation error on SelectedUser.
                 if (this.IdUser1 == 0)
                 {
                     // jeżeli nie został wybrany to można dodać nowego wolontariusza
@@ -86,6 +86,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                         // On success the new volunteer's Id is written into IdUser1, so the
                         // earlier IdUser1 check may already have failed on this pass.
                         this.OnAddVolunteer(this.SelectedUser);
+                        base.Validate<string>(() => this.SelectedUser, x => this.IdUser1 == 0, "Wprowadzony wolontariusz nie istnieje w słowniku");
                     }
                 }
             }
