@@ -370,7 +370,7 @@ namespace Shelter.Converter
 
                     var animal = new Animal
                     {
-                        Name = item.animal.name,
+                        Name = item.animal.IsnameNull() ? "-" : item.animal.name,
                         IdKind = kind.Id,
                         IdRace = item.animal.IsraceNull() || String.IsNullOrWhiteSpace(item.animal.race) ? (int?)null : kind.Races.FirstOrDefault(r => r.Description == item.animal.race)?.Id,
                         IdRegion = item.animal.IsregionNull() || String.IsNullOrWhiteSpace(item.animal.region) ? (int?)null : GetDictionaryItem(regions, item.animal.region?.ToLower()),
@@ -780,7 +780,7 @@ namespace Shelter.Converter
 
                 var unknown = new InputType
                 {
-                    Sequence = types.Max(x => (int?)x.Id) ?? 1,
+                    Sequence = (types.Max(x => (int?)x.Sequence) ?? 0) + 1,
                     Description = "nieznany",
                     HasCustomer = true
                 };
