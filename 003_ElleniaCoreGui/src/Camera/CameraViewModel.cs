@@ -67,6 +67,10 @@ namespace Ellenia.Core.Gui.Camera
         /// </summary>
         private void OnCapture()
         {
+            // Before the first frame is shown there is nothing to encode, so the press waits for one.
+            if (Capturing && ((CameraView)View).GetImage() == null)
+                return;
+
             if (Capturing)
             {
                 DeviceInstance.Stop();
@@ -74,7 +78,7 @@ namespace Ellenia.Core.Gui.Camera
                 using (var m = new MemoryStream())
                 {
                     JpegBitmapEncoder encoder = new JpegBitmapEncoder();
-                    // Encodes the last frame shown, so it fails if no frame has arrived yet.
+                    // Encodes the last frame shown.
                     encoder.Frames.Add(BitmapFrame.Create((BitmapSource)((CameraView)View).GetImage()));
                     encoder.Save(m);
                     Data = m.ToArray();
@@ -113,7 +117,7 @@ namespace Ellenia.Core.Gui.Camera
 
             // With SelectedDevice -1 or no devices listed, no device is opened and the previous
             // one stays stopped.
-            if (CaptureDevices?.Count > SelectedDevice)
+            if (SelectedDevice >= 0 && CaptureDevices?.Count > SelectedDevice)
             {
                 DeviceInstance = new VideoCaptureDevice(CaptureDevices[SelectedDevice].MonikerString);
                 DeviceInstance.VideoResolution = GetVideoResolution();
@@ -143,6 +147,7 @@ namespace Ellenia.Core.Gui.Camera
             // Round-trips through BMP so WPF can load it; the stream stays open because the
             // BitmapImage reads from it.
             bi.Save(ms, ImageFormat.Bmp);
+            bi.Dispose();
             ms.Seek(0, SeekOrigin.Begin);
 
             var bitmap = new BitmapImage();
