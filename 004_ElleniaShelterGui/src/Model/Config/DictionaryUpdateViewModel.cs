@@ -120,8 +120,7 @@ public class DictionaryUpdateViewModel<T> : DialogModel where T : IDictionaryIte
     private void OnDown(T item)
     {
         int position = Items.IndexOf(item);
-        // A missing item gives -1, which passes this test and inserts the item at index 0.
-        if (position < Items.Count - 1)
+        if (position >= 0 && position < Items.Count - 1)
         {
             Items.Remove(item);
             Items.Insert(position + 1, item);

@@ -144,9 +144,9 @@ namespace Ellenia.Shelter.Gui.Model.Config
         private void OnDown(Race item)
         {
             var idx = Items.IndexOf(item);
-            // The last item cannot move down. An item not in the list (-1) would pass the bound
-            // check, but removing it does nothing.
-            if (idx < Items.Count - 1)
+            // The last item cannot move down. An item not in the list gives index -1 and is
+            // ignored.
+            if (idx >= 0 && idx < Items.Count - 1)
             {
                 Items.Remove(item);
                 Items.Insert(idx + 1, item);
