@@ -15,6 +15,7 @@ CREATE VIEW storeview AS
         i.idcategory,
         COALESCE(c.idparent, 0) AS idparentcategory,
         CASE WHEN pc.id IS NULL THEN c.description ELSE pc.description || ' - ' || c.description END AS category,
+        i.status,
         i.unit,
         i.quantity,
         i.minquantity,

@@ -27,6 +27,8 @@ namespace Ellenia.Shelter.Services.Model.Stores
 
 		public string Category { get;  set;  }
 
+		public int Status { get; set; }
+
 		public int Unit { get; set; }
 
 		public decimal Quantity { get; set; }

@@ -113,9 +113,8 @@ namespace Ellenia.Shelter.Gui.Model
 			if (StoreId > 0)
 			{
 				criterions.Add(Expression.Eq("IdStore", StoreId));
-				// Stores is indexed by StoreId here, which names the right store only while list
-				// positions match store ids.
-				CriterionDescription += string.Format(Resources.FIELD_STORE_HISTORY_STORE + ": {0}", Stores[StoreId]);
+				CriterionDescription += string.Format(Resources.FIELD_STORE_HISTORY_STORE + ": {0}",
+					Stores.Where(x => x.Id == StoreId).Select(x => x.Description).FirstOrDefault());
 			}
 
 			if (Category != null && Category.Id > 0)
@@ -130,9 +129,9 @@ namespace Ellenia.Shelter.Gui.Model
 					Categories.Where(x => x.Id == Category.Id).Select(x => x.FullDescription).FirstOrDefault());
 			}
 
-			// Status is only written into the description; no criterion is added for it.
 			if (Status > 0)
 			{
+				criterions.Add(Expression.Eq("Status", Status));
 				CriterionDescription += string.Format(Resources.FIELD_STORE_HISTORY_STATUS + ": {0}", Statuses[Status]);
 			}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Ellenia.Core.Gui.Model;
 using Ellenia.Core.Gui.Model.Common;
 using Ellenia.Shelter.Gui.Properties;
@@ -143,7 +144,8 @@ namespace Ellenia.Shelter.Gui.Model
 			if (StoreId > 0)
 			{
 				criterions.Add(Expression.Eq("IdStore", StoreId));
-				CriterionDescription += string.Format(Resources.FIELD_STORE_HISTORY_STORE + ": {0}", Stores[StoreId]);
+				CriterionDescription += string.Format(Resources.FIELD_STORE_HISTORY_STORE + ": {0}",
+					Stores.Where(x => x.Id == StoreId).Select(x => x.Description).FirstOrDefault());
 			}
 
 			if (FromDate.HasValue)

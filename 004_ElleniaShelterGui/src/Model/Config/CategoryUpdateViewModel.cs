@@ -117,7 +117,10 @@ public class CategoryUpdateViewModel : DialogModel
 
     private void OnAddItem()
     {
-        // Throws if no store is selected, as SelectedStore is dereferenced without a check.
+        // With no store there is nothing to add a category to.
+        if (SelectedStore == null)
+            return;
+
         Category category = SelectedStore.NewCategory();
         Items.Add(category);
     }
@@ -152,9 +155,8 @@ public class CategoryUpdateViewModel : DialogModel
     private void OnDown(Category item)
     {
         int position = Items.IndexOf(item);
-        // A missing item gives -1, which passes this test, so Remove does nothing and the item is
-        // inserted at index 0.
-        if (position < Items.Count - 1)
+        // The last item and a missing item (-1) are both left in place.
+        if (position >= 0 && position < Items.Count - 1)
         {
             Items.Remove(item);
             Items.Insert(position + 1, item);

@@ -125,8 +125,8 @@ public class InputOutputTypeUpdateViewModel<T> : DialogModel where T : IDictiona
     private void OnDown(T item)
     {
         int position = Items.IndexOf(item);
-        // A missing item gives -1, which passes this test and inserts the item at index 0.
-        if (position < Items.Count - 1)
+        // The last item and an item not in the list are left unchanged.
+        if (position >= 0 && position < Items.Count - 1)
         {
             Items.Remove(item);
             Items.Insert(position + 1, item);

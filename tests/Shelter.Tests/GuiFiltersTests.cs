@@ -1,0 +1,68 @@
+using System.Linq;
+using Autofac;
+using Ellenia.Core.Gui.Collections;
+using Ellenia.Core.Services.Model;
+using Ellenia.Shelter.Gui.Model;
+using Ellenia.Shelter.Services;
+using Ellenia.Shelter.Services.Model.Stores;
+using Xunit;
+
+namespace Ellenia.Shelter.Tests
+{
+	[Collection("Database")]
+	public class GuiFiltersTests
+	{
+		public GuiFiltersTests()
+		{
+			// The program's container and principal, as App sets them up.
+			var builder = new ContainerBuilder();
+			builder.RegisterModule(new Ellenia.Core.Gui.Container());
+			builder.RegisterModule(new Ellenia.Shelter.Gui.Container());
+			ServiceLocator.Start(builder.Build());
+			PrincipalHelper.SetPrincipal(new CompanyPrincipal(new CompanyIdentity(null, ServiceLocator.GetService<IMaintenanceService>().GetCompany(0))));
+			Global.ResetAll();
+		}
+
+		private static Store NewStore()
+		{
+			var service = new StoreService();
+			var name = Shelter.Unique("Magazyn");
+			service.UpdateStores(Shelter.CompanyId, "admin", service.GetStores(Shelter.CompanyId).Concat(new[] { new Store { Description = name } }).ToList());
+			Global.ResetAll();
+			return service.GetStores(Shelter.CompanyId).Single(x => x.Description == name);
+		}
+
+		[Fact]
+		public void StockFilterNamesTheChosenStore()
+		{
+			var store = NewStore();
+			var filter = new StoreFilterModel { StoreId = store.Id };
+			filter.BuildCriterions();
+
+			Assert.Contains(store.Description, filter.CriterionDescription);
+		}
+
+		[Fact]
+		public void StockFilterKeepsToTheChosenStatus()
+		{
+			var plain = Shelter.Unique("Zwykła");
+			var marked = Shelter.Unique("Oznaczona");
+			DatabaseFixture.Execute("INSERT INTO storeitems (idstore, status, description) VALUES (@p0, 0, @p1), (@p0, 1, @p2)", NewStore().Id, plain, marked);
+			var items = new VirtualizingCollection<StoreView>(new StoreService().GetDataLoader(typeof(StoreView)));
+			items.Where(new StoreFilterModel { Status = 1 }.BuildCriterions());
+
+			Assert.Contains(items, x => x.Description == marked);
+			Assert.DoesNotContain(items, x => x.Description == plain);
+		}
+
+		[Fact]
+		public void HistoryFilterNamesTheChosenStore()
+		{
+			var store = NewStore();
+			var filter = new StoreHistoryFilterModel { StoreId = store.Id };
+			filter.BuildCriterions();
+
+			Assert.Contains(store.Description, filter.CriterionDescription);
+		}
+	}
+}
