@@ -73,7 +73,7 @@ namespace Ellenia.Shelter.Gui.Model
 				.AddNewCommand(new DelegateCommand(OnInput), Resources.CMD_ANIMALS_INPUT,
 					Resources.CMD_ANIMALS_INPUT_TOOLTIP, "10", "add.png", Key.Insert)
 				.AddNewCommand(new DelegateCommand(OnAddAgain, CanAddAgain), Resources.CMD_ANIMALS_ADD_AGAIN,
-					Resources.CMD_ANIMALS_ADD_AGAIN_TOOLTIP, "10", "add_again.png", Key.Delete)
+					Resources.CMD_ANIMALS_ADD_AGAIN_TOOLTIP, "10", "add_again.png")
 				.AddNewCommand(new DelegateCommand(OnWeighting, CanWeighting), Resources.CMD_ANIMALS_WEIGHTING,
 					Resources.CMD_ANIMALS_WEIGHTING_TOOLTIP, "25", "balance.png")
 				.AddNewCommand(new DelegateCommand(OnVaccination, CanVaccination), Resources.CMD_ANIMALS_VACCINATION,
@@ -127,6 +127,7 @@ namespace Ellenia.Shelter.Gui.Model
 			{
 				SetProperty(ref _item, value, () => Item);
 				OnPropertyChanged(() => IsItem);
+				OnPropertyChanged(() => AgeCaption);
 			}
 		}
 
@@ -665,10 +666,10 @@ namespace Ellenia.Shelter.Gui.Model
 				IList<Template> templates = new List<Template> { new Template { Name = template, Copies = 1, IsChecked = true } };
 				IList<Document> documents = new List<Document>();
 
-				// Keeps only events up to the selected one, comparing both date and id, so the
+				// Keeps only events up to the selected one, by date and by id within a date, so the
 				// printout describes the animal's state at that event. A later intake or release
 				// does not leak into it.
-				IList<Event> events1 = Item.Animal.Events.Where(x => x.Date <= item.Date && x.Id <= item.Id).ToList();
+				IList<Event> events1 = Item.Animal.Events.Where(x => x.Date < item.Date || (x.Date == item.Date && x.Id <= item.Id)).ToList();
 				Input input = events1.OfType<Input>().LastOrDefault();
 				Output output = events1.OfType<Output>().LastOrDefault();
 
