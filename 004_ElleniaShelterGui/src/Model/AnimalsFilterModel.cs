@@ -392,7 +392,7 @@ namespace Ellenia.Shelter.Gui.Model
                     criterions.Add(Expression.Gt(nameof(Event.Mark), 0));
                 else
                     criterions.Add(Expression.Eq(nameof(Event.Mark), Mark));
-                CriterionDescription += $"  Wyróżnienie: {Marks.FirstOrDefault(x => x.Key == Mark)}";
+                CriterionDescription += $"  Wyróżnienie: {Marks.FirstOrDefault(x => x.Key == Mark).Value}";
             }
 
             if (Region > 0)

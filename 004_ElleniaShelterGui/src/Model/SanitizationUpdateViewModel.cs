@@ -149,8 +149,8 @@ namespace Ellenia.Shelter.Gui.Model
             {
                 Global.ResetCleaningProducts();
                 // After the product list changes, the checklist is rebuilt from the refreshed
-                // cache; any selection made before is cleared.
-                CleaningProducts = new MultiCheckViewModel(Global.CleaningProducts.Select(x => new Tuple<int, string, string>(x.Id, x.Description, x.Description)).ToList(), string.Empty);
+                // cache; the products ticked before and still in it stay ticked.
+                CleaningProducts = new MultiCheckViewModel(Global.CleaningProducts.Select(x => new Tuple<int, string, string>(x.Id, x.Description, x.Description)).ToList(), string.Join(";", CleaningProducts.SelectedItems.Select(x => x.Id)));
                 OnPropertyChanged(() => CleaningProducts);
             }
         }

@@ -943,9 +943,9 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             if (ed.Show())
             {
                 Global.ResetPreferences();
-                // The preference view model is rebuilt from the refreshed list, so any ticks made
-                // before editing are lost.
-                Preferences = new MultiCheckViewModel(Global.Preferences.Select(x => new Tuple<int, string, string>(x.Id, x.Description, x.Description)).ToList(), string.Empty);
+                // The preference view model is rebuilt from the refreshed list; the ticks made
+                // before editing stay on the preferences still in it.
+                Preferences = new MultiCheckViewModel(Global.Preferences.Select(x => new Tuple<int, string, string>(x.Id, x.Description, x.Description)).ToList(), string.Join(";", Preferences.SelectedItems.Select(x => x.Id)));
                 OnPropertyChanged(() => Preferences);
             }
         }

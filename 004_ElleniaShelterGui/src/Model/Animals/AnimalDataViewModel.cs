@@ -332,9 +332,9 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             {
                 Global.ResetPreferences();
 
-                // The check list is rebuilt from the new preference dictionary, and no items start
-                // out ticked.
-                Preferences = new MultiCheckViewModel(Global.Preferences.Select(x => new Tuple<int, string, string>(x.Id, x.Description, x.Description)).ToList(), String.Empty);
+                // The check list is rebuilt from the new preference dictionary; the ticked items
+                // that are still in it stay ticked.
+                Preferences = new MultiCheckViewModel(Global.Preferences.Select(x => new Tuple<int, string, string>(x.Id, x.Description, x.Description)).ToList(), String.Join(";", Preferences.SelectedItems.Select(x => x.Id)));
 
                 OnPropertyChanged(() => Preferences);
             }

@@ -42,23 +42,28 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             // InProgress stays true for the whole loop, because the deletion runs synchronously.
             InProgress = true;
 
-            if (Items != null)
+            try
             {
-                int count = 0;
-
-                foreach (var id in Items)
+                if (Items != null)
                 {
-                    // Each animal is deleted on its own, under the name of the current user.
-                    _eventsService.DeleteAnimal(id, ((System.Security.Principal.GenericIdentity)PrincipalHelper.Identity).Name);
+                    int count = 0;
 
-                    (View as DeleteManyView).SetProgress(count++, $"Usunięto {count} pozycji");
+                    foreach (var id in Items)
+                    {
+                        // Each animal is deleted on its own, under the name of the current user.
+                        _eventsService.DeleteAnimal(id, ((System.Security.Principal.GenericIdentity)PrincipalHelper.Identity).Name);
+
+                        (View as DeleteManyView).SetProgress(count++, $"Usunięto {count} pozycji");
+                    }
                 }
-
-                // Clearing Items disables the delete command through the Items setter.
-                Items = null;
             }
-
-            InProgress = false;
+            finally
+            {
+                // Clearing Items disables the delete command through the Items setter, also when a
+                // deletion failed, so the ids already deleted are not tried again.
+                Items = null;
+                InProgress = false;
+            }
         }
 
         public int OlderThan
