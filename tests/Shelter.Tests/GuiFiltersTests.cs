@@ -1,9 +1,12 @@
+using System;
 using System.Linq;
 using Autofac;
 using Ellenia.Core.Gui.Collections;
 using Ellenia.Core.Services.Model;
 using Ellenia.Shelter.Gui.Model;
+using Ellenia.Shelter.Gui.Model.Statistics;
 using Ellenia.Shelter.Services;
+using Ellenia.Shelter.Services.Model.Animals;
 using Ellenia.Shelter.Services.Model.Stores;
 using Xunit;
 
@@ -63,6 +66,18 @@ namespace Ellenia.Shelter.Tests
 			filter.BuildCriterions();
 
 			Assert.Contains(store.Description, filter.CriterionDescription);
+		}
+
+		[Fact]
+		public void StayingPeriodTakesInTheWholeEndDay()
+		{
+			var day = DateTime.Today.AddDays(-3);
+			var animal = Shelter.Admit("Wieczorny", day.AddHours(18));
+			var period = new PeriodStayingCriterionViewModel("Okres:", "InputDate", "OutputDate") { From = day.AddDays(-5), To = day };
+			var loader = Shelter.Events.GetDataLoader(typeof(AnimalInView));
+			loader.SetFilter(period.Criterion);
+
+			Assert.Contains(loader.GetDataItems<AnimalInView>(), x => x.ChipNo == animal.ChipNo);
 		}
 	}
 }

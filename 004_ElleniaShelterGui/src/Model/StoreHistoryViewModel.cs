@@ -32,7 +32,6 @@ namespace Ellenia.Shelter.Gui.Model
 		/// <returns>New module commands builder.</returns>
 		protected override IList<ModuleCommand> BuildCommands(IModuleCommandBuilder mcBuilder)
 		{
-			// Preview and Delete are both bound to the Delete key.
 			return mcBuilder
 			  .AddNewCommand(
 				new DelegateCommand(OnPreview, IsSelectedItem),
@@ -40,7 +39,7 @@ namespace Ellenia.Shelter.Gui.Model
 				Resources.CMD_STORE_HISTORY_PREVIEW_TOOLTIP,
 				"200",
 				"show.png",
-				Key.Delete)
+				Key.Return)
 			  .AddNewCommand(
 				new DelegateCommand(OnDelete, IsSelectedItem),
 				Resources.CMD_STORE_HISTORY_DELETE,

@@ -32,7 +32,6 @@ namespace Ellenia.Shelter.Gui.Model
 		/// <returns>New module commands builder.</returns>
 		protected override IList<ModuleCommand> BuildCommands(IModuleCommandBuilder mcBuilder)
 		{
-			// Mark, Clear marks and Print are all bound to F5.
 			return mcBuilder
 			  .AddNewCommand(
 				new DelegateCommand(OnMark, IsSelectedItem),
@@ -40,14 +39,14 @@ namespace Ellenia.Shelter.Gui.Model
 				Resources.CMD_STORE_INVENTORY_MARK_TOOLTIP,
 				null,
 				"mark.png",
-				Key.F5)
+				Key.Space)
 			  .AddNewCommand(
 				new DelegateCommand(OnClearMarks, ContainsItems),
 				Resources.CMD_STORE_INVENTORY_CLEAR_MARKS,
 				Resources.CMD_STORE_INVENTORY_CLEAR_MARKS_TOOLTIP,
 				null,
 				"mark.png",
-				Key.F5)
+				Key.None)
 			  .AddNewCommand(
 				new DelegateCommand(OnPrint, ContainsItems),
 				Resources.CMD_STORE_INVENTORY_PRINT,

@@ -32,8 +32,7 @@ namespace Ellenia.Shelter.Gui.Model
 		/// <returns>New module commands builder.</returns>
 		protected override IList<ModuleCommand> BuildCommands(IModuleCommandBuilder mcBuilder)
 		{
-			// Remove and Details are both bound to the Delete key; Insert has no selection check
-			// and is always available.
+			// Insert has no selection check and is always available.
 			return mcBuilder
 			  .AddNewCommand(
 				new DelegateCommand(OnInsert),
@@ -55,7 +54,7 @@ namespace Ellenia.Shelter.Gui.Model
 				Resources.CMD_STORE_DETAILS_TOOLTIP,
 				"200",
 				"store_out.png",
-				Key.Delete)
+				Key.Return)
 			  .AddNewCommand(
 				new DelegateCommand(OnPrint, ContainsItems),
 				Resources.CMD_STORE_PRINT,

@@ -42,9 +42,7 @@ namespace Ellenia.Shelter.Gui.Model.Config
         protected override bool OnValidate(int page)
         {
             Validate(() => Items, x => x.Any(y => string.IsNullOrWhiteSpace(y.Sector) || string.IsNullOrWhiteSpace(y.Number)), "Wprowadź wymagane dane. Sektor i numer boksu nie może być pusty.");
-            // The key is Sector and Number joined without a separator, so "A1"+"2" and "A"+"12"
-            // count as duplicates.
-            Validate(() => Items, x => x.GroupBy(y => y.Sector + y.Number).Count() != Items.Count(), "Sektory i numery boksów muszą być unikalne (nie mogą się powtarzać).");
+            Validate(() => Items, x => x.GroupBy(y => new { y.Sector, y.Number }).Count() != Items.Count(), "Sektory i numery boksów muszą być unikalne (nie mogą się powtarzać).");
             return base.OnValidate(page);
         }
 

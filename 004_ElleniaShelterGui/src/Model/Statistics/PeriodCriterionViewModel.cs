@@ -81,8 +81,10 @@ namespace Ellenia.Shelter.Gui.Model.Statistics
         {
             get
             {
-                if (From.HasValue && To.HasValue) return Expression.And(Expression.Le(PropertyIn, To), Expression.Or(Expression.IsNull(PropertyOut), Expression.Gt(PropertyOut, From)));
-                if (To.HasValue) return Expression.And(Expression.Le(PropertyIn, To), Expression.Or(Expression.IsNull(PropertyOut), Expression.Gt(PropertyOut, To)));
+                // To is a date only, so an entry on any hour of the end day counts, as in the base
+                // criterion.
+                if (From.HasValue && To.HasValue) return Expression.And(Expression.Lt(PropertyIn, To.Value.AddDays(1)), Expression.Or(Expression.IsNull(PropertyOut), Expression.Gt(PropertyOut, From)));
+                if (To.HasValue) return Expression.And(Expression.Lt(PropertyIn, To.Value.AddDays(1)), Expression.Or(Expression.IsNull(PropertyOut), Expression.Gt(PropertyOut, To)));
                 // With only From set, this matches records entered by From that are still present,
                 // not those that left later.
                 if (From.HasValue) return Expression.And(Expression.Le(PropertyIn, From), Expression.IsNull(PropertyOut));
