@@ -57,7 +57,7 @@ namespace Ellenia.Shelter.Gui
                 Current.Shutdown();
                 return;
             }
-            AppDomain.CurrentDomain.SetupInformation.PrivateBinPath = "Libs";
+            AppDomain.CurrentDomain.AppendPrivatePath("Libs");
 
             var langCode = ConfigurationManager.AppSettings["Language"];
             if (!string.IsNullOrEmpty(langCode))
@@ -148,7 +148,7 @@ namespace Ellenia.Shelter.Gui
                         },
                         (ex) =>
                             {
-                                maintenanceService.RepairDatabaseConnection();
+                                maintenanceService?.RepairDatabaseConnection();
                                 Process.Start(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + AppDomain.CurrentDomain.SetupInformation.ApplicationName);
                                 Shutdown();
                             });

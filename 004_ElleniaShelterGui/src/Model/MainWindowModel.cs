@@ -496,6 +496,10 @@ namespace Ellenia.Shelter.Gui.Model
 
             ActionExtensions.StartWithWaitCursor(() =>
             {
+                // The settings cached for the company before login are dropped first, as the mode
+                // below reads them.
+                Global.ResetSettings();
+
                 // The "<ellenia>" account switches the modules to emergency mode; every other
                 // user gets standard mode.
                 if (((GenericIdentity)PrincipalHelper.Identity).Name == "<ellenia>")

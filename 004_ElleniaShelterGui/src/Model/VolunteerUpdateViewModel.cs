@@ -24,7 +24,7 @@ namespace Ellenia.Shelter.Gui.Model
             if (!String.IsNullOrEmpty(userSymbol))
             {
                 Item = _userService.GetUser(userSymbol);
-                Name = Item.Name;
+                Name = CharacterCasingConverter.ApplyCharacterCasing(Item.Name);
                 // A null or empty Points value means the volunteer is not bound to one shelter.
                 AllShelters = String.IsNullOrEmpty(Item.Points);
             }
