@@ -9,6 +9,9 @@ using Ellenia.Shelter.Gui.Model;
 using Ellenia.Shelter.Gui.Model.Common;
 using Ellenia.Shelter.Gui.Reports;
 using Animal = Ellenia.Shelter.Services.Model.Animals.Animal;
+using Ellenia.Shelter.Gui.Model.Statistics;
+using Ellenia.Shelter.Services;
+using Ellenia.Shelter.Services.Model.Stores;
 using Xunit;
 
 namespace Ellenia.Shelter.Tests
@@ -70,6 +73,60 @@ namespace Ellenia.Shelter.Tests
 			model.SecondCustomer = true;
 
 			Assert.False(enabled);
+		}
+
+		private static Store NewStore()
+		{
+			var service = new StoreService();
+			var name = Shelter.Unique("Magazyn");
+			service.UpdateStores(Shelter.CompanyId, "admin", service.GetStores(Shelter.CompanyId).Concat(new[] { new Store { Description = name } }).ToList());
+			Global.ResetAll();
+			return service.GetStores(Shelter.CompanyId).Single(x => x.Description == name);
+		}
+
+		[Fact]
+		public void StockFilterNamesTheChosenStore()
+		{
+			var store = NewStore();
+			var filter = new StoreFilterModel { StoreId = store.Id };
+			filter.BuildCriterions();
+
+			Assert.Contains(store.Description, filter.CriterionDescription);
+		}
+
+		[Fact]
+		public void StockFilterKeepsToTheChosenStatus()
+		{
+			var plain = Shelter.Unique("Zwykła");
+			var marked = Shelter.Unique("Oznaczona");
+			DatabaseFixture.Execute("INSERT INTO storeitems (idstore, status, description) VALUES (@p0, 0, @p1), (@p0, 1, @p2)", NewStore().Id, plain, marked);
+			var items = new VirtualizingCollection<StoreView>(new StoreService().GetDataLoader(typeof(StoreView)));
+			items.Where(new StoreFilterModel { Status = 1 }.BuildCriterions());
+
+			Assert.Contains(items, x => x.Description == marked);
+			Assert.DoesNotContain(items, x => x.Description == plain);
+		}
+
+		[Fact]
+		public void HistoryFilterNamesTheChosenStore()
+		{
+			var store = NewStore();
+			var filter = new StoreHistoryFilterModel { StoreId = store.Id };
+			filter.BuildCriterions();
+
+			Assert.Contains(store.Description, filter.CriterionDescription);
+		}
+
+		[Fact]
+		public void StayingPeriodTakesInTheWholeEndDay()
+		{
+			var day = DateTime.Today.AddDays(-3);
+			var animal = Shelter.Admit("Wieczorny", day.AddHours(18));
+			var period = new PeriodStayingCriterionViewModel("Okres:", "InputDate", "OutputDate") { From = day.AddDays(-5), To = day };
+			var loader = Shelter.Events.GetDataLoader(typeof(AnimalInView));
+			loader.SetFilter(period.Criterion);
+
+			Assert.Contains(loader.GetDataItems<AnimalInView>(), x => x.ChipNo == animal.ChipNo);
 		}
 	}
 }

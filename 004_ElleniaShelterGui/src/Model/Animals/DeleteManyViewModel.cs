@@ -42,28 +42,23 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             // InProgress stays true for the whole loop, because the deletion runs synchronously.
             InProgress = true;
 
-            try
+            if (Items != null)
             {
-                if (Items != null)
+                int count = 0;
+
+                foreach (var id in Items)
                 {
-                    int count = 0;
+                    // Each animal is deleted on its own, under the name of the current user.
+                    _eventsService.DeleteAnimal(id, ((System.Security.Principal.GenericIdentity)PrincipalHelper.Identity).Name);
 
-                    foreach (var id in Items)
-                    {
-                        // Each animal is deleted on its own, under the name of the current user.
-                        _eventsService.DeleteAnimal(id, ((System.Security.Principal.GenericIdentity)PrincipalHelper.Identity).Name);
-
-                        (View as DeleteManyView).SetProgress(count++, $"Usunięto {count} pozycji");
-                    }
+                    (View as DeleteManyView).SetProgress(count++, $"Usunięto {count} pozycji");
                 }
-            }
-            finally
-            {
-                // Clearing Items disables the delete command through the Items setter, also when a
-                // deletion failed, so the ids already deleted are not tried again.
+
+                // Clearing Items disables the delete command through the Items setter.
                 Items = null;
-                InProgress = false;
             }
+
+            InProgress = false;
         }
 
         public int OlderThan
