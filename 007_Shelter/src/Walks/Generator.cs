@@ -35,9 +35,9 @@ namespace Shelter.Walks
 			var activeUsers = company.Users.Where(x => x.IsActive && !x.Internal && !x.IsBlocked).ToList();
 			var walkers = activeUsers.Where(x => x.Type == 0).ToList();
 			// Day number with Monday as 1 and Sunday as 7, since DayOfWeek puts Sunday at 0.
-			var firstDay = (int) (date.DayOfWeek == 0 ? (DayOfWeek) 7 : date.DayOfWeek);
+			var firstDay = (int) (date.DayOfWeek == DayOfWeek.Sunday ? (DayOfWeek) 7 : date.DayOfWeek);
 			// Days left in the week counting date itself: Monday gives 7, Wednesday 5, Sunday 1.
-			var lastDay = date.DayOfWeek == 0 ? 1 : 8 - (int) date.DayOfWeek;
+			var lastDay = date.DayOfWeek == DayOfWeek.Sunday ? 1 : 8 - (int) date.DayOfWeek;
 			// Monday to Sunday week holding date; for a Wednesday, From is two days back and To
 			// four days ahead.
 			var weekRange = new { From = date.AddDays(-firstDay + 1), To = date.AddDays(lastDay - 1) };

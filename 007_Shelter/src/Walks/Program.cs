@@ -26,11 +26,10 @@ namespace Shelter.Walks
 				log4net.Config.XmlConfigurator.Configure();
 				_logger = LogManager.GetLogger("Walks");
 				var today = DateTime.Today;
-				// Holds the previous day, offered as option 2.
-				var tomorrow = today.AddDays(-1);
+				var yesterday = today.AddDays(-1);
 				// Same Monday to Sunday week as Generator.Start computes, here for today.
-				var firstDay = (int)(today.DayOfWeek == 0 ? (DayOfWeek)7 : today.DayOfWeek);
-				var lastDay = today.DayOfWeek == 0 ? 1 : 8 - (int)today.DayOfWeek;
+				var firstDay = (int)(today.DayOfWeek == DayOfWeek.Sunday ? (DayOfWeek)7 : today.DayOfWeek);
+				var lastDay = today.DayOfWeek == DayOfWeek.Sunday ? 1 : 8 - (int)today.DayOfWeek;
 				var weekRange = new { From = today.AddDays(-firstDay + 1), To = today.AddDays(lastDay - 1) };
 				// The same week shifted back seven days.
 				var prevWeekRange = new { From = weekRange.From.AddDays(-7), To = weekRange.To.AddDays(-7) };
@@ -39,7 +38,7 @@ namespace Shelter.Walks
 				_logger.Info("");
 				_logger.Info("Dostępne opcje:");
 				_logger.Info(String.Format("1 - dla bieżącego dnia ({0:yyyy.MM.dd})", today));
-				_logger.Info(String.Format("2 - dla poprzedniego dnia ({0:yyyy.MM.dd})", tomorrow));
+				_logger.Info(String.Format("2 - dla poprzedniego dnia ({0:yyyy.MM.dd})", yesterday));
 				_logger.Info(String.Format("3 - dla bieżącego tygodnia ({0:yyyy.MM.dd} - {1:yyyy.MM.dd})", weekRange.From, weekRange.To));
 				_logger.Info(String.Format("4 - dla poprzedniego tygodnia ({0:yyyy.MM.dd} - {1:yyyy.MM.dd})", prevWeekRange.From, prevWeekRange.To));
 				_logger.Info("5 - dla wybranego dnia podanego w formacie rrrr.mm.dd");
@@ -62,7 +61,7 @@ namespace Shelter.Walks
 							ForDay(today);
 							continue;
 						case '2':
-							ForDay(tomorrow);
+							ForDay(yesterday);
 							continue;
 						case '3':
 							ForWeek(weekRange.From, weekRange.To);
