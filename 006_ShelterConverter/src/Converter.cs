@@ -199,9 +199,9 @@ namespace Shelter.Converter
 
                     if (!item.registration.Isdate_outNull())
                     {
-                        var customer2 = item.registration.Isid_person_outNull() || !customers.ContainsKey(item.registration.id_person_out) ? null : customers[item.registration.id_person_out];
+                        var outputCustomer = item.registration.Isid_person_outNull() || !customers.ContainsKey(item.registration.id_person_out) ? null : customers[item.registration.id_person_out];
 
-                        if (!item.registration.Isid_person_outNull() && item.registration.id_person_out != 0 && customer2 == null)
+                        if (!item.registration.Isid_person_outNull() && item.registration.id_person_out != 0 && outputCustomer == null)
                         {
                             _logger.Info($"Nie znaleziono klienta o identyfikatorze: {item.registration.id_person_out}");
                         }
@@ -223,7 +223,7 @@ namespace Shelter.Converter
                             IdCompany = _idCompany,
                             Date = item.registration.date_out,
                             Schema = outputScheme,
-                            Customer = customer2,
+                            Customer = outputCustomer,
                             Description = item.registration.Isnote_outNull() ? null : item.registration.note_out,
                             RegDescription = $"Wyd. zw. - {animal.ChipNo}",
                             IdOutputType = outputScheme.OutputType.Id,
@@ -261,11 +261,11 @@ namespace Shelter.Converter
                     // Box moves are applied in date order so that each PrevBox is the box the
                     // animal held just before that move. Moves to box ids that weren't imported
                     // are ignored and do not advance prevBoxId.
-                    foreach (var boxes2 in history.Where(b => b.id_animal == item.animal.ID_animal).OrderBy(b => b.date).ToList())
+                    foreach (var boxChange in history.Where(b => b.id_animal == item.animal.ID_animal).OrderBy(b => b.date).ToList())
                     {
-                        if (boxes.ContainsKey(boxes2.id_box))
+                        if (boxes.ContainsKey(boxChange.id_box))
                         {
-                            var newBox = boxes[boxes2.id_box];
+                            var newBox = boxes[boxChange.id_box];
                             var prevBox = boxes.Values.FirstOrDefault(x => x.Id == prevBoxId);
 
                             prevBoxId = newBox.Id;
@@ -274,16 +274,16 @@ namespace Shelter.Converter
                             {
                                 IdCompany = _idCompany,
                                 Animal = animal,
-                                Date = boxes2.date,
-                                IdUser = getUserId(boxes2.Isid_userNull() ? 0 : boxes2.id_user) ?? _userId,
-                                Description = boxes2.IsdescNull() ? null : boxes2.desc,
+                                Date = boxChange.date,
+                                IdUser = getUserId(boxChange.Isid_userNull() ? 0 : boxChange.id_user) ?? _userId,
+                                Description = boxChange.IsdescNull() ? null : boxChange.desc,
                                 Box = newBox,
                                 PrevBox = prevBox
                             });
                         }
                     }
 
-                    var cures2 = cures.Where(x => x.id_animal == item.animal.ID_animal).Select(b => new Cure
+                    var animalCures = cures.Where(x => x.id_animal == item.animal.ID_animal).Select(b => new Cure
                     {
                         IdCompany = _idCompany,
                         Animal = animal,
@@ -296,11 +296,11 @@ namespace Shelter.Converter
                         Diagnosis = b.IsdiagnosisNull() ? null : b.diagnosis
                     });
 
-                    events.AddRange(cures2);
+                    events.AddRange(animalCures);
 
                     // The query is deferred: it runs once for the count and again for AddRange, so
                     // each run creates new Vaccination objects.
-                    var vaccinations2 = vaccinations.Where(x => x.id_animal == item.animal.ID_animal).Select(b => new Vaccination
+                    var animalVaccinations = vaccinations.Where(x => x.id_animal == item.animal.ID_animal).Select(b => new Vaccination
                     {
                         IdCompany = _idCompany,
                         Animal = animal,
@@ -314,7 +314,7 @@ namespace Shelter.Converter
                         RegDescription = $"Szcz. zw. - {animal.ChipNo}"
                     });
 
-                    var countNull = vaccinations2.Count(x => x.Schema == null);
+                    var countNull = animalVaccinations.Count(x => x.Schema == null);
 
                     if (countNull > 0)
                     {
@@ -323,7 +323,7 @@ namespace Shelter.Converter
 
                     // Vaccinations whose vaccine has no scheme are dropped, because their
                     // numbering depends on the scheme.
-                    events.AddRange(vaccinations2.Where(x => x.Schema != null));
+                    events.AddRange(animalVaccinations.Where(x => x.Schema != null));
 
                     // Events are sorted by date so that numbers come out in order. On a date tie,
                     // events are ordered by scheme type, and events with no scheme sort with type
