@@ -20,38 +20,38 @@ namespace Ellenia.Core.Services
 
 			if(c is Ellenia.Core.Services.Model.Criteria.SimpleExpression)
 			{
-				var simle = c as Ellenia.Core.Services.Model.Criteria.SimpleExpression;
+				var simple = c as Ellenia.Core.Services.Model.Criteria.SimpleExpression;
 				if(c is Eq)
 				{
-					return Restrictions.Eq(simle.PropertyName, simle.Value);
+					return Restrictions.Eq(simple.PropertyName, simple.Value);
 				}
 				if(c is Ge)
 				{
-					return Restrictions.Ge(simle.PropertyName, simle.Value);
+					return Restrictions.Ge(simple.PropertyName, simple.Value);
 				}
 				if(c is Gt)
 				{
-					return Restrictions.Gt(simle.PropertyName, simle.Value);
+					return Restrictions.Gt(simple.PropertyName, simple.Value);
 				}
 				if(c is Le)
 				{
-					return Restrictions.Le(simle.PropertyName, simle.Value);
+					return Restrictions.Le(simple.PropertyName, simple.Value);
 				}
 				if(c is Lt)
 				{
-					return Restrictions.Lt(simle.PropertyName, simle.Value);
+					return Restrictions.Lt(simple.PropertyName, simple.Value);
 				}
 				// String values go through LikeCollationExpression; any other value type falls
 				// back to the plain NHibernate Like.
 				if(c is Ellenia.Core.Services.Model.Criteria.Like)
 				{
-					if(simle.Value is string)
+					if(simple.Value is string)
 					{
-						return new LikeCollationExpression(simle.PropertyName, simle.Value.ToString());
+						return new LikeCollationExpression(simple.PropertyName, simple.Value.ToString());
 					}
 					else
 					{
-						return Restrictions.Like(simle.PropertyName, simle.Value);
+						return Restrictions.Like(simple.PropertyName, simple.Value);
 					}
 				}
 				
