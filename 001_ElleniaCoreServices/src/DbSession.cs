@@ -17,7 +17,7 @@ namespace Ellenia.Core.Services
 		{
 			if(_sessionFactory == null)
 			{
-				var mappings = Assembly.Load((string)ConfigurationManager.AppSettings["Data.Mappings"]);
+				var mappings = Assembly.Load(ConfigurationManager.AppSettings["Data.Mappings"]);
 				var config = new NHibernate.Cfg.Configuration();
 				config.AddAssembly(mappings);
 				_sessionFactory = config.BuildSessionFactory();
