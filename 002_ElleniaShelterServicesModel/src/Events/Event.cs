@@ -83,12 +83,12 @@ namespace Ellenia.Shelter.Services.Model.Events
 			if (Date.Date == DateTime.Today)
 				Time = System.DateTime.Now.ToLocalTime();
 
-			CompanyIdentity circle = PrincipalHelper.Identity;
+			CompanyIdentity identity = PrincipalHelper.Identity;
 			// With no identity, IdUser and IdCompany keep their current values.
-			if (circle != null)
+			if (identity != null)
 			{
-				this.IdUser = circle.Id;
-				this.IdCompany = circle.Company.Id;
+				this.IdUser = identity.Id;
+				this.IdCompany = identity.Company.Id;
 			}
 		}
 
