@@ -130,9 +130,9 @@ namespace Ellenia.Shelter.Services.Model.Animals
                     // lata".
                     if (months >= 12 && months <= 30)
                     {
-                        var months2 = months % 12;
+                        var extraMonths = months % 12;
                         var year = months / 12;
-                        return months2 < 6 ? String.Format("{0} {1}", year, year == 1 ? "rok" : "lata") : String.Format("{0},5 roku", year);
+                        return extraMonths < 6 ? String.Format("{0} {1}", year, year == 1 ? "rok" : "lata") : String.Format("{0},5 roku", year);
                     }
                     else
                     {
