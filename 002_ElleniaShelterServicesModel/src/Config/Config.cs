@@ -25,15 +25,15 @@ namespace Ellenia.Shelter.Services.Model.Config
             TypeDesc = "Kontrola";
         }
 
-        /// <summary>
-        /// Along with the other schemes, DefaultSortBy appears to be the scheme Type multiplied by
-        /// 1000, which keeps the types grouped in order.
-        /// </summary>
         public override bool CanDuplicate
         {
             get { return true; }
         }
 
+        /// <summary>
+        /// As for the other schemes, DefaultSortBy is the scheme Type multiplied by 1000, which
+        /// keeps the types grouped in order.
+        /// </summary>
         public override int DefaultSortBy
         {
             get { return 6000; }
