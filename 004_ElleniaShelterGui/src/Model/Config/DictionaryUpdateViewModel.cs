@@ -44,8 +44,8 @@ public class DictionaryUpdateViewModel<T> : DialogModel where T : IDictionaryIte
     {
         base.OnInitialize();
 
-        IList<T> costTypes = _loadAction();
-        Items = new ObservableCollection<T>(costTypes);
+        IList<T> items = _loadAction();
+        Items = new ObservableCollection<T>(items);
     }
 
     protected override bool OnValidate(int page)

@@ -47,8 +47,8 @@ public class InputOutputTypeUpdateViewModel<T> : DialogModel where T : IDictiona
     {
         base.OnInitialize();
 
-        IList<T> costTypes = _loadAction();
-        Items = new ObservableCollection<T>(costTypes);
+        IList<T> items = _loadAction();
+        Items = new ObservableCollection<T>(items);
     }
 
     /// <summary>
