@@ -95,7 +95,7 @@ public class CategoryUpdateViewModel : DialogModel
                 ResetCategories();
                 SetProperty(ref _selectedStore, value, () => SelectedStore);
                 // A null store yields an empty list rather than a null Items.
-                Items = new ObservableCollection<Category>(((IEnumerable<Category>)value?.Categories) ?? Enumerable.Empty<Category>());
+                Items = new ObservableCollection<Category>(value?.Categories ?? Enumerable.Empty<Category>());
             }
         }
     }
