@@ -16,7 +16,7 @@ namespace Ellenia.Shelter.Gui.Reports
 		public const string INPUT_OUTPUTS_EVENTS = "op2";
 		public const string WITHOUT_WALKS = "op3";
 
-		public EventCodes(string prefix = "op") : base(prefix)
+		public EventCodes(string prefix = ALL_EVENTS) : base(prefix)
 		{
 		}
 
