@@ -40,11 +40,11 @@ namespace Ellenia.Shelter.Gui.Model
 
         protected override void RefreshItems(IList<Core.Services.Model.Criteria.ICriterion> filters)
         {
-            var inputouRresult = _statisticsService.GetInputOutputStatistic(filters);
+            var inputOutputResult = _statisticsService.GetInputOutputStatistic(filters);
 
             var result = new List<StatisticItemView>();
 
-            var inputs = inputouRresult.Where(x => x.SchemaType == (int)SchemaType.Input).ToList();
+            var inputs = inputOutputResult.Where(x => x.SchemaType == (int)SchemaType.Input).ToList();
             
             // Level 0 total comes first; it sums every intake row, so it equals the sum of the
             // group rows below.
@@ -64,7 +64,7 @@ namespace Ellenia.Shelter.Gui.Model
             // rather than a zero.
             result.Add(new StatisticItemView());
 
-            var outputs = inputouRresult.Where(x => x.SchemaType == (int)SchemaType.Output).ToList();
+            var outputs = inputOutputResult.Where(x => x.SchemaType == (int)SchemaType.Output).ToList();
 
             result.Add(new StatisticItemView(0, "RAZEM WYDANO:", outputs.Sum(x => x.Count)));
 
