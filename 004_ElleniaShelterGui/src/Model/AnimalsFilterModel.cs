@@ -9,7 +9,7 @@ using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Shelter.Services.Model;
 using Ellenia.Shelter.Services.Model.Config;
 using Box = Ellenia.Shelter.Services.Model.Config.Box;
-using Event = Ellenia.Shelter.Services.Model.Animals.AnimalView;
+using AnimalView = Ellenia.Shelter.Services.Model.Animals.AnimalView;
 
 namespace Ellenia.Shelter.Gui.Model
 {
@@ -244,21 +244,21 @@ namespace Ellenia.Shelter.Gui.Model
             {
                 // One text box searches three fields at once: a fuzzy name match, an exact chip
                 // number, or an intake number parsed from the same text.
-                criterions.Add(Expression.Or(Expression.MultiLike(nameof(Event.Name), Identifier),
-                    Expression.Or(Expression.Eq(nameof(Event.ChipNo), Identifier),
-                        Expression.Like(nameof(Event.InputNo), Number.Parse(Identifier)))));
+                criterions.Add(Expression.Or(Expression.MultiLike(nameof(AnimalView.Name), Identifier),
+                    Expression.Or(Expression.Eq(nameof(AnimalView.ChipNo), Identifier),
+                        Expression.Like(nameof(AnimalView.InputNo), Number.Parse(Identifier)))));
                 CriterionDescription += $"  Id: {Identifier}";
             }
 
             if (Kind != null && Kind.Id > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdKind), Kind.Id));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdKind), Kind.Id));
                 CriterionDescription += $"  Gatunek: {Kind.Description}";
                 // The breed filter is only applied inside the species branch, so a breed with no
                 // species selected is ignored.
                 if (Race > 0)
                 {
-                    criterions.Add(Expression.Eq(nameof(Event.IdRace), Race));
+                    criterions.Add(Expression.Eq(nameof(AnimalView.IdRace), Race));
                     CriterionDescription += $"  Rodzaj: {Kind.Races.FirstOrDefault(x => x.Id == Race)?.Description}";
                 }
             }
@@ -272,26 +272,26 @@ namespace Ellenia.Shelter.Gui.Model
                 var prev = Math.Max(0, Ages.Where(x => x.Key < Age).Max(x => x.Key));
                 // The later bound (younger limit) uses the lower key, so animals born after that
                 // date fall outside this band.
-                criterions.Add(Expression.Le(nameof(Event.DateOfBirth), DateTime.Today.AddMonths(-prev)));
-                criterions.Add(Expression.Ge(nameof(Event.DateOfBirth), DateTime.Today.AddMonths(-Age)));
+                criterions.Add(Expression.Le(nameof(AnimalView.DateOfBirth), DateTime.Today.AddMonths(-prev)));
+                criterions.Add(Expression.Ge(nameof(AnimalView.DateOfBirth), DateTime.Today.AddMonths(-Age)));
                 CriterionDescription += $"  Wiek: {Ages[Age]}";
             }
 
             if (Sex > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.Sex), Sex));
+                criterions.Add(Expression.Eq(nameof(AnimalView.Sex), Sex));
                 CriterionDescription += $"  Płeć: {Sexes[Sex]}";
             }
 
             if (Size > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdSize), Size));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdSize), Size));
                 CriterionDescription += $"  Rozmiar: {Sizes.FirstOrDefault(x => x.Id == Size)?.Description}";
             }
 
             if (Colour > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdColour), Colour));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdColour), Colour));
                 CriterionDescription += $"  Umaszczenie: {Colours.FirstOrDefault(x => x.Id == Colour)?.Description}";
             }
 
@@ -300,7 +300,7 @@ namespace Ellenia.Shelter.Gui.Model
                 // Stored preferences are matched as ";id;" tokens joined with "|", so each
                 // selected id matches whole rather than as part of a longer number; any selected
                 // preference is enough.
-                criterions.Add(Expression.MultiLike(nameof(Event.Preferences),
+                criterions.Add(Expression.MultiLike(nameof(AnimalView.Preferences),
                     string.Join("|", Preferences.SelectedItems.Select(x => $";{x.Id};"))));
                 CriterionDescription +=
                     $"  Preferencje: {string.Join(", ", Preferences.SelectedItems.Select(x => x.Description))}";
@@ -308,19 +308,19 @@ namespace Ellenia.Shelter.Gui.Model
 
             if (!string.IsNullOrEmpty(Description))
             {
-                criterions.Add(Expression.MultiLike(nameof(Event.Description), Description));
+                criterions.Add(Expression.MultiLike(nameof(AnimalView.Description), Description));
                 CriterionDescription += $"  Opis: {Description}";
             }
 
             if (!string.IsNullOrEmpty(InPerson))
             {
-                criterions.Add(Expression.MultiLike(nameof(Event.Customer), InPerson));
+                criterions.Add(Expression.MultiLike(nameof(AnimalView.Customer), InPerson));
                 CriterionDescription += $"  Przyprowadził: {InPerson}";
             }
 
             if (RegisterBy > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.InputUser), RegisterBy));
+                criterions.Add(Expression.Eq(nameof(AnimalView.InputUser), RegisterBy));
                 CriterionDescription += $"  Zarejestrował: {Users.FirstOrDefault(x => x.Id == RegisterBy)?.Name}";
             }
 
@@ -331,19 +331,19 @@ namespace Ellenia.Shelter.Gui.Model
             switch (PeriodType)
             {
                 case 0:
-                    periodName = nameof(Event.InputDate);
+                    periodName = nameof(AnimalView.InputDate);
                     periodDescription = "Przyjęto";
                     break;
                 case 1:
-                    periodName = nameof(Event.Quarantine);
+                    periodName = nameof(AnimalView.Quarantine);
                     periodDescription = "Kwarantanna";
                     break;
                 case 2:
-                    periodName = nameof(Event.Castration);
+                    periodName = nameof(AnimalView.Castration);
                     periodDescription = "Kastracja/sterylizacja";
                     break;
                 case 3:
-                    periodName = nameof(Event.Deworming);
+                    periodName = nameof(AnimalView.Deworming);
                     periodDescription = "Odrobaczanie";
                     break;
             }
@@ -364,20 +364,20 @@ namespace Ellenia.Shelter.Gui.Model
 
             if (InputType > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdInputType), InputType));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdInputType), InputType));
                 CriterionDescription +=
                     $"  Typ przyjęcia: {InputTypes.FirstOrDefault(x => x.Id == InputType)?.Description}";
             }
 
             if (!string.IsNullOrEmpty(Remarks))
             {
-                criterions.Add(Expression.MultiLike(nameof(Event.InputRemarks), Remarks));
+                criterions.Add(Expression.MultiLike(nameof(AnimalView.InputRemarks), Remarks));
                 CriterionDescription += $"  Uwagi: {Remarks}";
             }
 
             if (Box > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdBox), Box));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdBox), Box));
                 CriterionDescription += $"  Boks: {Boxes.FirstOrDefault(x => x.Id == Box)}";
             }
 
@@ -387,23 +387,23 @@ namespace Ellenia.Shelter.Gui.Model
             if (Mark != 0)
             {
                 if (Mark == -1)
-                    criterions.Add(Expression.Eq(nameof(Event.Mark), 0));
+                    criterions.Add(Expression.Eq(nameof(AnimalView.Mark), 0));
                 else if (Mark == -2)
-                    criterions.Add(Expression.Gt(nameof(Event.Mark), 0));
+                    criterions.Add(Expression.Gt(nameof(AnimalView.Mark), 0));
                 else
-                    criterions.Add(Expression.Eq(nameof(Event.Mark), Mark));
+                    criterions.Add(Expression.Eq(nameof(AnimalView.Mark), Mark));
                 CriterionDescription += $"  Wyróżnienie: {Marks.FirstOrDefault(x => x.Key == Mark).Value}";
             }
 
             if (Region > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdRegion), Region));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdRegion), Region));
                 CriterionDescription += $"  Region: {Regions.FirstOrDefault(x => x.Id == Region)?.Description}";
             }
 
             if (Commune > 0)
             {
-                criterions.Add(Expression.Eq(nameof(Event.IdCommune), Commune));
+                criterions.Add(Expression.Eq(nameof(AnimalView.IdCommune), Commune));
                 CriterionDescription += $"  Gmina: {Communes.FirstOrDefault(x => x.Id == Commune)?.ShortName}";
             }
 
@@ -417,25 +417,25 @@ namespace Ellenia.Shelter.Gui.Model
                     {
                         case 1:
                             // Quarantine counts as ongoing while its date is today or later.
-                            criterions.Add(Expression.Ge(nameof(Event.Quarantine), DateTime.Today));
+                            criterions.Add(Expression.Ge(nameof(AnimalView.Quarantine), DateTime.Today));
                             break;
                         case 2:
-                            criterions.Add(Expression.Lt(nameof(Event.Quarantine), DateTime.Today));
+                            criterions.Add(Expression.Lt(nameof(AnimalView.Quarantine), DateTime.Today));
                             break;
                         case 3:
                             // The animals lacking vaccinations are fetched from the events service
                             // when the criteria are built, and their ids are passed as an IN list.
-                            criterions.Add(Expression.In(nameof(Event.Id),
+                            criterions.Add(Expression.In(nameof(AnimalView.Id),
                                 WithoutVaccinations(null, DateTime.Now)));
                             break;
                         case 4:
-                            criterions.Add(Expression.IsNull(nameof(Event.Castration)));
+                            criterions.Add(Expression.IsNull(nameof(AnimalView.Castration)));
                             break;
                         case 5:
-                            criterions.Add(Expression.IsNull(nameof(Event.Deworming)));
+                            criterions.Add(Expression.IsNull(nameof(AnimalView.Deworming)));
                             break;
                         case 6:
-                            criterions.Add(Expression.IsNull(nameof(Event.IdPicture)));
+                            criterions.Add(Expression.IsNull(nameof(AnimalView.IdPicture)));
                             break;
                     }
                 }
