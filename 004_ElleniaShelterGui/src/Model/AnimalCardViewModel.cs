@@ -669,9 +669,9 @@ namespace Ellenia.Shelter.Gui.Model
 				// Keeps only events up to the selected one, by date and by id within a date, so the
 				// printout describes the animal's state at that event. A later intake or release
 				// does not leak into it.
-				IList<Event> events1 = Item.Animal.Events.Where(x => x.Date < item.Date || (x.Date == item.Date && x.Id <= item.Id)).ToList();
-				Input input = events1.OfType<Input>().LastOrDefault();
-				Output output = events1.OfType<Output>().LastOrDefault();
+				IList<Event> eventsUpToItem = Item.Animal.Events.Where(x => x.Date < item.Date || (x.Date == item.Date && x.Id <= item.Id)).ToList();
+				Input input = eventsUpToItem.OfType<Input>().LastOrDefault();
+				Output output = eventsUpToItem.OfType<Output>().LastOrDefault();
 
 				// Output is taken into account only if it follows the input
 				if (input == null || output == null ||
