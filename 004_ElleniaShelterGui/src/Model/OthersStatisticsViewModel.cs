@@ -97,37 +97,37 @@ namespace Ellenia.Shelter.Gui.Model
         {
             switch (SelectedItem.Kind)
             {
-                case 10:
+                case Report.INPUTS:
                     AnimalInputs(SelectedItem, export);
                     break;
-                case 110:
+                case Report.INPUTS_ANIMAL_CARDS:
                     AnimalInputsAnimalCards(SelectedItem, export);
                     break;
-                case 20:
+                case Report.STAYING:
                     AnimalStaying(SelectedItem, export);
                     break;
-                case 30:
+                case Report.OUTPUTS:
                     AnimalOutputs(SelectedItem, export);
                     break;
-                case 40:
+                case Report.VACCINATIONS:
                     AnimalVaccinations(SelectedItem, export);
                     break;
-                case 45:
+                case Report.NOT_VACCINATIONS:
                     AnimalNotVaccinations(SelectedItem, export);
                     break;
-                case 50:
+                case Report.CURES:
                     AnimalCures(SelectedItem, export);
                     break;
-                case 60:
+                case Report.STERILIZED:
                     AnimalCastrations(SelectedItem, export);
                     break;
-                case 70:
+                case Report.NOT_STERILIZED:
                     AnimalNoCastrations(SelectedItem, export);
                     break;
-                case 80:
+                case Report.INSPECTIONS:
                     AnimalInspections(SelectedItem, export);
                     break;
-                case 90:
+                case Report.WALKS:
                     AnimalWalks(SelectedItem, export);
                     break;
             }
@@ -161,11 +161,11 @@ namespace Ellenia.Shelter.Gui.Model
             // The staying period uses both the input and the output date, so animals admitted
             // before the period that were still present during it can be matched, and not only
             // admissions inside the period.
-            var periodCriteriaViewMode = new PeriodStayingCriterionViewModel("Okres:", "InputDate", "OutputDate");
+            var periodCriterionViewModel = new PeriodStayingCriterionViewModel("Okres:", "InputDate", "OutputDate");
             var model = new OthersStatisticsFilterModel(report,
                 new List<CriterionViewModel>
                 {
-                    periodCriteriaViewMode,
+                    periodCriterionViewModel,
                     new DictionaryCriterionViewModel("Gatunek:", "IdKind", Global.Kinds.ToDictionary(k => k.Id, v => v.Description).WithEmpty()),
                     new DictionaryCriterionViewModel("Gmina:", "IdCommune", Global.Communes.ToDictionary(k => k.Id, v => v.ShortName).WithEmpty()),
                     new DictionaryCriterionViewModel("Typ przyjęcia:", "IdInputType", Global.InputTypes.ToDictionary(k => k.Id, v => v.Description).WithEmpty())
@@ -188,13 +188,13 @@ namespace Ellenia.Shelter.Gui.Model
             // Choosing an output type refills the scheme list with only the schemes of that type.
             // The scheme criterion therefore starts with an empty dictionary and gets its values
             // only through this callback.
-            Action<int> ac = x => { outputSchemeCriterionViewModel.Values = schemes.Where(y => y.IdOutputType == x).ToDictionary(k => k.Id, v => v.Name); };
+            Action<int> onOutputTypeChanged = x => { outputSchemeCriterionViewModel.Values = schemes.Where(y => y.IdOutputType == x).ToDictionary(k => k.Id, v => v.Name); };
             var model = new OthersStatisticsFilterModel(report, new List<CriterionViewModel>
             {
                 new PeriodCriterionViewModel("Okres:", "OutputDate"),
                 new DictionaryCriterionViewModel("Gatunek:", "IdKind", Global.Kinds.ToDictionary(k => k.Id, v => v.Description).WithEmpty()),
                 new DictionaryCriterionViewModel("Gmina:", "IdCommune", Global.Communes.ToDictionary(k => k.Id, v => v.ShortName).WithEmpty()),
-                new DictionaryCriterionViewModel("Typ wydania:", "IdOutputType", Global.OutputTypes.ToDictionary(k => k.Id, v => v.Description).WithEmpty(), -1, false, ac),
+                new DictionaryCriterionViewModel("Typ wydania:", "IdOutputType", Global.OutputTypes.ToDictionary(k => k.Id, v => v.Description).WithEmpty(), -1, false, onOutputTypeChanged),
                 outputSchemeCriterionViewModel,
                 new DictionaryCriterionViewModel("Rodzaj kontroli:", "InspectionType", Global.InspectionTypes.WithEmpty())
             });
@@ -225,9 +225,9 @@ namespace Ellenia.Shelter.Gui.Model
                     switch (v)
                     {
                         case 1:
-                            return Expression.Lt(p, 10);
+                            return Expression.Lt(p, Animal.OUT);
                         case 2:
-                            return Expression.Ge(p, 10);
+                            return Expression.Ge(p, Animal.OUT);
                         default:
                             return null;
                     }
@@ -288,9 +288,9 @@ namespace Ellenia.Shelter.Gui.Model
                     switch (v)
                     {
                         case 1:
-                            return Expression.Lt(p, 10);
+                            return Expression.Lt(p, Animal.OUT);
                         case 2:
-                            return Expression.Ge(p, 10);
+                            return Expression.Ge(p, Animal.OUT);
                         default:
                             return null;
                     }
