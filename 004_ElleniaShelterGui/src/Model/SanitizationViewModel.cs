@@ -166,9 +166,9 @@ namespace Ellenia.Shelter.Gui.Model
 
         protected override IList<ModuleCommand> BuildCommands(IModuleCommandBuilder mcBuilder)
         {
-            return mcBuilder.AddNewCommand(new DelegateCommand(OnAddNewSchedule), Resources.CMD_SANITIZATIONS_ADD, Resources.CMD_SANITIZATIONS_ADD_TOOLTIP, "401", "add.png", System.Windows.Input.Key.Insert)
-                            .AddNewCommand(new DelegateCommand(OnUpdateSchedule, IsSelectedItem), Resources.CMD_SANITIZATIONS_EDIT, Resources.CMD_SANITIZATIONS_EDIT_TOOLTIP, "402", "edit.png", System.Windows.Input.Key.Return)
-                            .AddNewCommand(new DelegateCommand(OnDeleteSchedule, IsSelectedItem), Resources.CMD_SANITIZATIONS_DEL, Resources.CMD_SANITIZATIONS_DEL_TOOLTIP, "403", "delete.png", System.Windows.Input.Key.Delete)
+            return mcBuilder.AddNewCommand(new DelegateCommand(OnAddNewSanitization), Resources.CMD_SANITIZATIONS_ADD, Resources.CMD_SANITIZATIONS_ADD_TOOLTIP, "401", "add.png", System.Windows.Input.Key.Insert)
+                            .AddNewCommand(new DelegateCommand(OnUpdateSanitization, IsSelectedItem), Resources.CMD_SANITIZATIONS_EDIT, Resources.CMD_SANITIZATIONS_EDIT_TOOLTIP, "402", "edit.png", System.Windows.Input.Key.Return)
+                            .AddNewCommand(new DelegateCommand(OnDeleteSanitization, IsSelectedItem), Resources.CMD_SANITIZATIONS_DEL, Resources.CMD_SANITIZATIONS_DEL_TOOLTIP, "403", "delete.png", System.Windows.Input.Key.Delete)
                             .AddNewCommand(new DelegateCommand(OnPrint, ContainsItems), Resources.CMD_SANITIZATIONS_PRINT, Resources.CMD_SANITIZATIONS_PRINT_TOOLTIP, "404", "print.png", System.Windows.Input.Key.F5)
                             .AddNewCommand(new DelegateCommand(OnExport, ContainsItems), Resources.CMD_SANITIZATIONS_EXPORT, Resources.CMD_SANITIZATIONS_EXPORT_TOOLTIP, "405", "export.png", System.Windows.Input.Key.F8)
                             .ToList();
@@ -188,7 +188,7 @@ namespace Ellenia.Shelter.Gui.Model
 
         #region DialogUpdateModel
 
-        private void OnAddNewSchedule()
+        private void OnAddNewSanitization()
         {
             var model = new SanitizationUpdateViewModel();
             if (model.Show())
@@ -196,7 +196,7 @@ namespace Ellenia.Shelter.Gui.Model
         }
 
 
-        private void OnUpdateSchedule()
+        private void OnUpdateSanitization()
         {
             var model = new SanitizationUpdateViewModel();
             if (model.Show(this.SelectedItem))
@@ -204,7 +204,7 @@ namespace Ellenia.Shelter.Gui.Model
         }
 
 
-        private void OnDeleteSchedule()
+        private void OnDeleteSanitization()
         {
             if (MessageBox.ShowQuestion("Czy chcesz usunąć wybrane zadanie?"))
             {
