@@ -366,7 +366,7 @@ namespace Ellenia.Shelter.Gui.Model
         {
             var viewer = new ChangePwdViewModel(false);
 
-            if (viewer.Show(((GenericIdentity)PrincipalHelper.Identity).Name, null))
+            if (viewer.Show(PrincipalHelper.Identity.Name, null))
             {
                 MessageBox.ShowMessage("Hasło zostało zmienione", false);
             }
@@ -385,7 +385,7 @@ namespace Ellenia.Shelter.Gui.Model
             if (identity != null)
             {
                 // A false return (printer failure) is ignored, so logout always continues.
-                FiscalPrinterCashierLogout(((GenericIdentity)identity).Name, identity.Company.Id.ToString());
+                FiscalPrinterCashierLogout(identity.Name, identity.Company.Id.ToString());
             }
 
             BarcodeReader.Release();
@@ -502,7 +502,7 @@ namespace Ellenia.Shelter.Gui.Model
 
                 // The "<ellenia>" account switches the modules to emergency mode; every other
                 // user gets standard mode.
-                if (((GenericIdentity)PrincipalHelper.Identity).Name == "<ellenia>")
+                if (PrincipalHelper.Identity.Name == "<ellenia>")
                 {
                     ModulesViewModel.SetEmergencyMode(Global.Settings.MinTabMode);
                 }
@@ -617,7 +617,7 @@ namespace Ellenia.Shelter.Gui.Model
         {
             get
             {
-                return ((GenericIdentity)PrincipalHelper.Identity).Name;
+                return PrincipalHelper.Identity.Name;
             }
         }
 

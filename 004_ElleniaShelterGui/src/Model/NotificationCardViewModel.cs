@@ -307,7 +307,7 @@ namespace Ellenia.Shelter.Gui.Model
 				lastEvent), 
 				true, false)) return;
 
-			_eventsService.DeleteEvent(lastEvent.Id, ((GenericIdentity)PrincipalHelper.Identity).Name);
+			_eventsService.DeleteEvent(lastEvent.Id, PrincipalHelper.Identity.Name);
 
 			RefreshData();
 		}
@@ -318,7 +318,7 @@ namespace Ellenia.Shelter.Gui.Model
 				"Usuwasz dane zgłoszenia " + Item.Animal.Name + ".\n\nOperacja ta związana jest z usunięciem wszystkich powiązanych danych. \n\nCzy na pewno chcesz kontynuować?", 
 				true, true))
 			{
-				_eventsService.DeleteAnimal(Item.Animal.Id, ((GenericIdentity)PrincipalHelper.Identity).Name);
+				_eventsService.DeleteAnimal(Item.Animal.Id, PrincipalHelper.Identity.Name);
 				RefreshData();
 				// The balance shown in the main window depends on stored reports, so it is
 				// refreshed after a delete.
@@ -348,7 +348,7 @@ namespace Ellenia.Shelter.Gui.Model
 			var viewModel = new AnnotationViewModel { Description = Item.Animal.Note };
 			if (viewModel.Show())
 			{
-				_eventsService.UpdateAnnotations(Item.Animal.Id, viewModel.Description, ((GenericIdentity)PrincipalHelper.Identity).Name);
+				_eventsService.UpdateAnnotations(Item.Animal.Id, viewModel.Description, PrincipalHelper.Identity.Name);
 				RefreshData();
 			}
 		}
@@ -365,14 +365,14 @@ namespace Ellenia.Shelter.Gui.Model
 				var data = new AnimalPicture { IdAnimal = Item.Animal.Id, Data = picture.Data };
 
 				// The 0 argument is passed unchanged, both here and when the photo is deleted.
-				_eventsService.UpdateAnimalPicture(data, 0, ((GenericIdentity)PrincipalHelper.Identity).Name);
+				_eventsService.UpdateAnimalPicture(data, 0, PrincipalHelper.Identity.Name);
 			}
 		}
 
 		public DelegateCommand DeletePictureCommand { get; private set; }
 		private void OnDeletePicture()
 		{
-			_eventsService.DeleteAnimalPicture(Item.Animal.Id, 0, ((GenericIdentity)PrincipalHelper.Identity).Name);
+			_eventsService.DeleteAnimalPicture(Item.Animal.Id, 0, PrincipalHelper.Identity.Name);
 			Image = null;
 		}
 
