@@ -249,7 +249,7 @@ namespace Ellenia.Shelter.Gui.Model
 
         private void OnBarcodeReader()
         {
-            // 403 is passed through as given to the barcode reader dialog.
+            // 403 is the id of the settings row that keeps the barcode reader's port.
             var viewer = new BarcodeReaderViewModel(Global.CompanyId, 403);
             viewer.Show();
 

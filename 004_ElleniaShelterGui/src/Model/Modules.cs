@@ -40,7 +40,7 @@ namespace Ellenia.Shelter.Gui.Model
         /// </summary>
         public IList<Core.Gui.Model.Module> GetStandardModules()
         {
-            // The string passed third to each Option is kept as given: "1" here, "100" for
+            // The string passed third to each Option is the role it needs: "1" here, "100" for
             // customers, "400" schedule, "500"-"539" configuration and "600" statistics.
             var animalDetails = new List<Option>
                                     {

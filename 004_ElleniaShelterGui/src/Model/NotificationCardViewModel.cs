@@ -364,7 +364,7 @@ namespace Ellenia.Shelter.Gui.Model
 				Image = picture.Image;
 				var data = new AnimalPicture { IdAnimal = Item.Animal.Id, Data = picture.Data };
 
-				// The 0 argument is passed unchanged, both here and when the photo is deleted.
+				// A report has one photo, in the first slot (0), both here and when it is deleted.
 				_eventsService.UpdateAnimalPicture(data, 0, PrincipalHelper.Identity.Name);
 			}
 		}
