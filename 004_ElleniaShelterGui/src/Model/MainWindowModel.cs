@@ -60,7 +60,7 @@ namespace Ellenia.Shelter.Gui.Model
             // device role, so it stays open whenever at least one child command can run.
             DevicesCommand = new DelegateCommand(() => { }, () => Thread.CurrentPrincipal.IsInRole("623") || Thread.CurrentPrincipal.IsInRole("624"));
             FiscalPrinterCommand = new DelegateCommand(OnFiscalPrinter, () => Thread.CurrentPrincipal.IsInRole("623"));
-            BarcodePrinterCommand = new DelegateCommand(OnBarcodeReader, () => Thread.CurrentPrincipal.IsInRole("624"));
+            BarcodeReaderCommand = new DelegateCommand(OnBarcodeReader, () => Thread.CurrentPrincipal.IsInRole("624"));
 
             // Parent entry for the database submenu; it uses the same role as every database child
             // command, so it is enabled exactly when they are.
@@ -245,7 +245,7 @@ namespace Ellenia.Shelter.Gui.Model
             Global.ResetSettings();
         }
 
-        public ICommand BarcodePrinterCommand { get; set; }
+        public ICommand BarcodeReaderCommand { get; set; }
 
         private void OnBarcodeReader()
         {
@@ -461,7 +461,7 @@ namespace Ellenia.Shelter.Gui.Model
 
             (DevicesCommand as DelegateCommand).RaiseCanExecuteCommand();
             (FiscalPrinterCommand as DelegateCommand).RaiseCanExecuteCommand();
-            (BarcodePrinterCommand as DelegateCommand).RaiseCanExecuteCommand();
+            (BarcodeReaderCommand as DelegateCommand).RaiseCanExecuteCommand();
 
             (SettingsCommand as DelegateCommand).RaiseCanExecuteCommand();
 
