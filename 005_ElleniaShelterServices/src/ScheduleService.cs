@@ -19,8 +19,8 @@ namespace Ellenia.Shelter.Services
         {
             HandleException(() =>
             {
-                var cfgSDervice = new ConfigurationService();
-                Settings settings = cfgSDervice.GetSettings(idCompany);
+                var configurationService = new ConfigurationService();
+                Settings settings = configurationService.GetSettings(idCompany);
 
                 // Each task pairs a fixed action id with the configured lead time; tasks whose
                 // setting is zero are dropped before any query runs.
