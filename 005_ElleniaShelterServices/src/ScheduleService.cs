@@ -26,8 +26,8 @@ namespace Ellenia.Shelter.Services
                 // setting is zero are dropped before any query runs.
                 var tasks = new[]
                 {
-                    new ScheduleTask(101, settings.ScheduleMandatoryVaccinations, GetMandatoryVaccinationsSchedule),
-                    new ScheduleTask(102, settings.ScheduleAdoptionControls, GetAdoptionControlsSchedule),
+                    new ScheduleTask((int)ScheduleAction.OutputWithMandatoryVaccination, settings.ScheduleMandatoryVaccinations, GetMandatoryVaccinationsSchedule),
+                    new ScheduleTask((int)ScheduleAction.OutputWithMandatoryAdoptionControl, settings.ScheduleAdoptionControls, GetAdoptionControlsSchedule),
                 }.Where(x => x.ScheduleDays != 0).ToList();
 
                 using (var session = SessionFactory.OpenSession())
@@ -103,7 +103,7 @@ namespace Ellenia.Shelter.Services
                         var result = new Schedule
                             {
                                 IdCompany = idCompany,
-                                ActionId = 101,
+                                ActionId = (int)ScheduleAction.OutputWithMandatoryVaccination,
                                 ActionDate = DateTime.Today,
                                 Date = DateTime.Today,
                                 Description = dateFrom == dateTo
@@ -145,7 +145,7 @@ namespace Ellenia.Shelter.Services
                     var result = new Schedule
                         {
                             IdCompany = idCompany,
-                            ActionId = 102,
+                            ActionId = (int)ScheduleAction.OutputWithMandatoryAdoptionControl,
                             ActionDate = DateTime.Today,
                             Date = DateTime.Today,
                             Description = dateFrom == dateTo
