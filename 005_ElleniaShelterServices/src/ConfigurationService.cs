@@ -65,25 +65,25 @@ namespace Ellenia.Shelter.Services
                         {
                             #region sekcja ogólne
 
-                            case 15:
+                            case Settings.Identifiers.DeleteWalksAfterIssue:
                                 settings.DeleteWalksAfterIssue = setting.BoolValue;
                                 break;
-                            case 16:
+                            case Settings.Identifiers.DeletePicturesAfterIssue:
                                 settings.DeletePicturesAfterIssue = setting.BoolValue;
                                 break;                            
-                            case 45:
+                            case Settings.Identifiers.ShowAnimalCardAfterInsert:
                                 settings.ShowAnimalCardAfterInsert = setting.BoolValue;
                                 break;
-                            case 26:
+                            case Settings.Identifiers.ChipNumberIsMadatory:
                                 settings.ChipNumberIsMadatory = setting.BoolValue;
                                 break;
-                            case 2:
+                            case Settings.Identifiers.RoundingMethod:
                                 settings.RoundingMethod = setting.IntValue;
                                 break;
-                            case 12:
+                            case Settings.Identifiers.BalanceWarning:
                                 settings.BalanceWarning = (BalanceWarning)setting.IntValue;
                                 break;
-                            case 31:
+                            case Settings.Identifiers.CanAddSecondCustomer:
                                 settings.CanAddSecondCustomer = setting.BoolValue;
                                 break;
 
@@ -155,10 +155,10 @@ namespace Ellenia.Shelter.Services
 
                             #region Sekcja Zadania
 
-                            case 101:
+                            case Settings.Identifiers.ScheduleMandatoryVaccinations:
                                 settings.ScheduleMandatoryVaccinations = (ScheduleDays)setting.IntValue;
                                 break;
-                            case 102:
+                            case Settings.Identifiers.ScheduleAdoptionControls:
                                 settings.ScheduleAdoptionControls = (ScheduleDays)setting.IntValue;
                                 break;
 
@@ -204,10 +204,10 @@ namespace Ellenia.Shelter.Services
                             case 305:
                                 settings.FiscalPrinterTechnicalZeroSymbol = setting.ToString();
                                 break;
-                            case 307:
+                            case Settings.Identifiers.FiscalPrinterDocType:
                                 settings.FiscalPrinterDocType = (FiscalPrinterDocType)setting.IntValue;
                                 break;
-                            case 312:
+                            case Settings.Identifiers.FiscalPrinterOperationType:
                                 settings.FiscalPrinterOperationType = (FiscalPrinterOperationType)setting.IntValue;
                                 break;
                             case 313:
@@ -219,10 +219,10 @@ namespace Ellenia.Shelter.Services
 
                             #endregion
 
-                            case 401:
+                            case Settings.Identifiers.BarCodeForContracts:
                                 settings.BarCodeForContracts = setting.BoolValue;
                                 break;
-                            case 402:
+                            case Settings.Identifiers.BarCodeForThings:
                                 settings.BarCodeForThings = setting.BoolValue;
                                 break;
                             case 403:
