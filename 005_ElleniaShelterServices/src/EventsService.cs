@@ -332,15 +332,15 @@ namespace Ellenia.Shelter.Services
                         {
                             animal.Castration = null;
                         }
-                        // Deleting an admission sets status 10 and deleting a release sets status
-                        // 1. The meaning of these values is not defined here.
+                        // Deleting an admission marks the animal as out of the shelter, and deleting
+                        // a release marks it as in.
                         if (item is Input)
                         {
-                            animal.Status = 10;
+                            animal.Status = Animal.OUT;
                         }
                         if (item is Output)
                         {
-                            animal.Status = 1;
+                            animal.Status = Animal.IN;
                         }
                         animal.Events.Remove(item);
                         // Document links are read before the transaction starts. The links are
