@@ -393,7 +393,7 @@ namespace Ellenia.Shelter.Services
         /// <summary>
         /// Communes are sorted by ShortName.
         /// </summary>
-        public IList<Commune> GetCommunes(int idCommune)
+        public IList<Commune> GetCommunes(int idCompany)
         {
             return HandleException(() =>
             {

@@ -121,8 +121,8 @@ namespace Ellenia.Shelter.Services
                 var num = Number.AllIn(numberingType, date, prefix);
                 criteria.Add(Restrictions.Like(number, num));
                 criteria.SetProjection(Projections.Max(number));
-                var lastInputNumber = criteria.UniqueResult<Number>();
-                return lastInputNumber != null ? lastInputNumber.Next() : Number.First(numberingType, date);
+                var lastNumber = criteria.UniqueResult<Number>();
+                return lastNumber != null ? lastNumber.Next() : Number.First(numberingType, date);
             }
         }
 
@@ -818,7 +818,7 @@ namespace Ellenia.Shelter.Services
                                         foreach (var item in items)
                                         {
                                             var animal = session.Get<Animal>(item.Id);
-                                            var cure = new Vaccination
+                                            var vaccination = new Vaccination
                                             {
                                                 Date = vaccinationTemplate.Date,
                                                 Time = vaccinationTemplate.Time,
@@ -836,7 +836,7 @@ namespace Ellenia.Shelter.Services
                                                 ValidDate = vaccinationTemplate.ValidDate,
                                                 Animal = animal
                                             };
-                                            session.Save(cure);
+                                            session.Save(vaccination);
                                             number = number.Next();
                                         }
                                         var user = session.Get<User>(vaccinationTemplate.IdUser);
