@@ -134,8 +134,7 @@ namespace Ellenia.Shelter.Services
                 {
                     using (var session = SessionFactory.OpenSession())
                     {
-                        var item = session.Get<Event>(id);                        
-                        return item;
+                        return session.Get<Event>(id);
                     }
                 }, "Błąd podczas pobierania danych");
         }
@@ -477,8 +476,7 @@ namespace Ellenia.Shelter.Services
                 {
                     using (var session = SessionFactory.OpenSession())
                     {
-                        var animal = session.Get<Animal>(idAnimal);
-                        return animal;
+                        return session.Get<Animal>(idAnimal);
                     }
                 }, "Błąd podczas pobierania danych");
         }

@@ -21,8 +21,7 @@ namespace Ellenia.Shelter.Services
                                            {
                                                // Returns null, not an error, when no entry has this
                                                // id.
-                                               var item = session.Get<Sanitization>(id);
-                                               return item;
+                                               return session.Get<Sanitization>(id);
                                            }
                                        }, "Błąd podczas pobierania danych rejestru dezynfekcji boksów!");
         }

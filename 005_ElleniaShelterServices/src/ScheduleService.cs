@@ -100,7 +100,7 @@ namespace Ellenia.Shelter.Services
                     int count = c.UniqueResult<int>();
                     if (count > 0)
                     {
-                        var result = new Schedule
+                        return new Schedule
                             {
                                 IdCompany = idCompany,
                                 ActionId = (int)ScheduleAction.OutputWithMandatoryVaccination,
@@ -114,7 +114,6 @@ namespace Ellenia.Shelter.Services
                                                                     dateTo.ToShortDateString(), count, QuantityText(count)),
                                 Filter = dateTo.ToShortDateString(),
                             };
-                        return result;
                     }
                 }
             }
@@ -142,7 +141,7 @@ namespace Ellenia.Shelter.Services
                 int count = c.UniqueResult<int>();
                 if (count > 0)
                 {
-                    var result = new Schedule
+                    return new Schedule
                         {
                             IdCompany = idCompany,
                             ActionId = (int)ScheduleAction.OutputWithMandatoryAdoptionControl,
@@ -156,7 +155,6 @@ namespace Ellenia.Shelter.Services
                                                                 count, QuantityText(count)),
                             Filter = dateTo.ToShortDateString(),
                         };
-                    return result;
                 }
             }
             return null;
