@@ -621,13 +621,13 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                     {
                         // A status of 3 on either person ends validation with an error, and the
                         // admission cannot go ahead for them.
-                        if (CustomerData.Customer1.Status == 3)
+                        if (CustomerData.Customer1.Status == CustomerStatus.Locked)
                         {
                             MessageBox.ShowError($"Osoba '{CustomerData.Customer1.Name}' została zablokowana.\nNie można zarejestrować nowego przyjęcia dla tej osoby.");
                             return false;
                         }
 
-                        if (CustomerData.Customer2 != null && CustomerData.Customer2.Status == 3)
+                        if (CustomerData.Customer2 != null && CustomerData.Customer2.Status == CustomerStatus.Locked)
                         {
                             MessageBox.ShowError($"Osoba '{CustomerData.Customer2.Name}' została zablokowana.\nNie można zarejestrować nowego przyjęcia dla tej osoby.");
                             return false;

@@ -99,13 +99,13 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 {
                     // Status 3 means a blocked person; the release is refused for the main
                     // customer and, if present, the second customer.
-                    if (CustomerData.Customer1.Status == 3)
+                    if (CustomerData.Customer1.Status == CustomerStatus.Locked)
                     {
                         MessageBox.ShowError(string.Format("Osoba '{0}' została zablokowana.\nNie można zarejestrować wydania zwierzęcia dla tej osoby.", CustomerData.Customer1.Name));
                         return false;
                     }
 
-                    if ((CustomerData.Customer2 != null) && (CustomerData.Customer2.Status == 3))
+                    if ((CustomerData.Customer2 != null) && (CustomerData.Customer2.Status == CustomerStatus.Locked))
                     {
                         MessageBox.ShowError(string.Format("Osoba '{0}' została zablokowana.\nNie można zarejestrować wydania zwierzęcia dla tej osoby.", CustomerData.Customer2.Name));
                         return false;

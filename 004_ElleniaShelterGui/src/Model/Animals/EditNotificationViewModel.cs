@@ -151,14 +151,14 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 {
                     // Status 3 marks a blocked person. Either reporting person being blocked stops
                     // the wizard on this page, whatever the base validation says.
-                    if (CustomerData.Customer1.Status == 3)
+                    if (CustomerData.Customer1.Status == CustomerStatus.Locked)
                     {
                         MessageBox.ShowError(
                             $"Osoba '{CustomerData.Customer1.Name}' została zablokowana." +
                             "\nNie można zarejestrować zgłoszenia dla tej osoby.");
                         return false;
                     }
-                    if (CustomerData.Customer2 != null && CustomerData.Customer2.Status == 3)
+                    if (CustomerData.Customer2 != null && CustomerData.Customer2.Status == CustomerStatus.Locked)
                     {
                         MessageBox.ShowError(
                             $"Osoba '{CustomerData.Customer2.Name}' została zablokowana." +
