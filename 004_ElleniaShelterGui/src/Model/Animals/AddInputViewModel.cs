@@ -669,7 +669,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             // Selected preference ids are stored as a semicolon-separated list, for example "3;7".
             // With no selection the result is an empty string.
             Animal.Preferences = string.Join(";", Preferences.SelectedItems.Select(x => x.Id));
-            Animal.Status = 1;
+            Animal.Status = Animal.IN;
             // 1 January 1900 marks a castration whose date is unknown. SetAnimalData reads it back
             // to set the "unknown" flag.
             Animal.Castration = CastrationDateUnknown ? new DateTime(1900, 1, 1) : CastrationDate;

@@ -132,7 +132,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         {
             // The animal's status is set before the event is built, so the saved Output and the
             // printout codes both carry status 10.
-            Animal.Status = 10;
+            Animal.Status = Animal.OUT;
             Output event_ = new Output
             {
                 Date = Date,
