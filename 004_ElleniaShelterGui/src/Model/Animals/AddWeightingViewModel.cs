@@ -148,9 +148,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                     return user?.Name;
                 }
 
-                // For a new record the registering user is the current identity, whose type is
-                // cast directly to GenericIdentity.
-                return ((System.Security.Principal.GenericIdentity)PrincipalHelper.Identity).Name;
+                // For a new record the registering user is the current identity.
+                return PrincipalHelper.Identity.Name;
             }
         }
     }

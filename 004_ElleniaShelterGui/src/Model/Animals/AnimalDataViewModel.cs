@@ -28,7 +28,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
 
             // CanExecute is worked out again on each query, so a change of principal takes effect
             // the next time the commands are requeried.
-            Func<bool> canDefineDict = () => Thread.CurrentPrincipal.IsInRole("611") ? true : false;
+            Func<bool> canDefineDict = () => Thread.CurrentPrincipal.IsInRole("611");
 
             DefineKindsCommand = new DelegateCommand(OnDefineKinds, canDefineDict);
 
@@ -57,7 +57,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             // The date 1900-01-01 is stored to mean "neutered, date unknown". A null value means
             // "not neutered or not recorded". OnSaving writes the same date back, so both places
             // must use the same value.
-            CastrationDateUnknown = castration != null && castration == new DateTime(1900, 1, 1) ? true : false;
+            CastrationDateUnknown = castration != null && castration == new DateTime(1900, 1, 1);
 
             // When the date is unknown, the picker is left empty rather than showing 1900-01-01.
             CastrationDate = CastrationDateUnknown ? null : Animal.Castration;

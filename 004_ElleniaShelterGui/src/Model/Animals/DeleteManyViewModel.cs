@@ -49,7 +49,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 foreach (var id in Items)
                 {
                     // Each animal is deleted on its own, under the name of the current user.
-                    _eventsService.DeleteAnimal(id, ((System.Security.Principal.GenericIdentity)PrincipalHelper.Identity).Name);
+                    _eventsService.DeleteAnimal(id, PrincipalHelper.Identity.Name);
 
                     (View as DeleteManyView).SetProgress(count++, $"Usunięto {count} pozycji");
                 }

@@ -9,7 +9,6 @@ using Ellenia.Core.Services.Model.Criteria;
 using Ellenia.Core.Services.Model;
 using Ellenia.Shelter.Services.Model.Config;
 using Ellenia.Shelter.Services.Model;
-using System.Security.Principal;
 
 namespace Ellenia.Shelter.Gui.Model.Animals
 {
@@ -229,7 +228,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                     return user?.Name;
                 }
 
-                return ((GenericIdentity)PrincipalHelper.Identity).Name;
+                return PrincipalHelper.Identity.Name;
             }
         }
 
