@@ -258,7 +258,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         {
             // Links the inspection to the animal's most recent Output event. When the animal has
             // none, IdOutput stays null.
-            Event eventObj = Animal.Events.OfType<Output>().LastOrDefault();
+            Event lastOutput = Animal.Events.OfType<Output>().LastOrDefault();
 
             var inspection = new Inspection
                                  {
@@ -269,7 +269,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                                      RegDescription = $"Lecz. zw. - {Animal.ChipNo}",
                                      Animal = Animal,
                                      Result = InspectionResult,
-                                     IdOutput = eventObj?.Id,
+                                     IdOutput = lastOutput?.Id,
                                      IdUser1 = IdUser1,
                                      Remarks = InspectionRemarks,
                                      NextInspectionType = NextInspectionType,

@@ -133,7 +133,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
             // The animal's status is set before the event is built, so the saved Output and the
             // printout codes both carry status 10.
             Animal.Status = Animal.OUT;
-            Output event_ = new Output
+            Output output = new Output
             {
                 Date = Date,
                 Number = new Number(Number, NumberPrefix),
@@ -151,7 +151,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 IdOutputType = SelectedSchema.OutputType.Id
             };
 
-            event_.SetIdentityData();
+            output.SetIdentityData();
             var documents = new List<Document>();
 
             var checkedTemplates = SelectedSchema.Templates.Where(x => x.IsChecked).ToList();
@@ -166,12 +166,12 @@ namespace Ellenia.Shelter.Gui.Model.Animals
                 ReportViewer.DoPrintout(viewer =>
                     viewer.AddPlainCodes(new AnimalCodes().GetItemCodes(new AnimalCard(Animal, null, null)))
                         .AddPlainCodes(new InputCodes().GetItemCodes(lastInput))
-                        .AddPlainCodes(new OutputCodes().GetItemCodes(event_))
+                        .AddPlainCodes(new OutputCodes().GetItemCodes(output))
                         .Generate(checkedTemplates, documents)
                 );
             }
 
-            _eventsService.SaveEvent(event_, documents, OtherData.Schedule);
+            _eventsService.SaveEvent(output, documents, OtherData.Schedule);
 
             // Picture and walk cleanup runs only after the release has been saved, each controlled
             // by its own global setting.

@@ -58,18 +58,18 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         private AddVaccinationViewModel(int pages)
             : base(new AddVaccinationView(), pages)
         {
-            var next = (pages == 2);
+            var addMode = (pages == 2);
             _configService = ServiceLocator.GetService<IConfigurationService>();
             _eventsService = ServiceLocator.GetService<IEventsService>();
             Attachments = new AttachmentsViewModel(Global.Settings.ScannerDpi, Global.Settings.ScannerQuality);
             OtherData = new OtherDataViewModel();
-            ShowOtherData = next;
+            ShowOtherData = addMode;
             // Defining vaccines needs role "611"; the command stays disabled otherwise.
             Func<bool> canOp = () => System.Threading.Thread.CurrentPrincipal.IsInRole("611");
             DefineVaccinesCommand = new DelegateCommand(OnDefineVaccines, canOp);
             // The number can be edited only by users in role "610", and only while registering,
             // because an edit never saves the number.
-            DisableNumber = !System.Threading.Thread.CurrentPrincipal.IsInRole("610") || !next;
+            DisableNumber = !System.Threading.Thread.CurrentPrincipal.IsInRole("610") || !addMode;
             DisableDate = !System.Threading.Thread.CurrentPrincipal.IsInRole("610");
         }
 

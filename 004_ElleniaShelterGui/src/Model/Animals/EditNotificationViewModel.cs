@@ -204,14 +204,14 @@ namespace Ellenia.Shelter.Gui.Model.Animals
         public DelegateCommand DefineRegionsCommand { get; set; }
         private void OnDefineRegions()
         {
-            var items = new DictionaryUpdateViewModel<Region>(
+            var model = new DictionaryUpdateViewModel<Region>(
                 "Definiuj słownik regionów",
                 "Pozycje słownika regionów",
                 () => _configService.GetRegions(Global.CompanyId),
                 item => _configService.CanDeleteRegion(Global.CompanyId, item.Id),
                 vals => _configService.UpdateRegions(Global.CompanyId, PrincipalHelper.Identity.Name, vals));
 
-            if (items.Show())
+            if (model.Show())
             {
                 // Same pattern as communes: the cached regions are dropped and the bound list is
                 // notified only when the dialog returns true.
