@@ -572,7 +572,7 @@ namespace Ellenia.Shelter.Gui.Model.Animals
       }
     }
 
-    private bool IsValiChip(string value)
+    private bool IsValidChip(string value)
     {
       var ret = GetRealValue(value);
       // A chip is valid only when exactly 15 characters remain after trimming the padding from its
@@ -590,6 +590,6 @@ namespace Ellenia.Shelter.Gui.Model.Animals
     /// <summary>
     /// An empty chip, or one made only of padding, counts as valid, so the chip is optional.
     /// </summary>
-    private bool IsInvalidChip(string x) => !string.IsNullOrEmpty(GetRealValue(x)) && !IsValiChip(x);
+    private bool IsInvalidChip(string x) => !string.IsNullOrEmpty(GetRealValue(x)) && !IsValidChip(x);
   }
 }
