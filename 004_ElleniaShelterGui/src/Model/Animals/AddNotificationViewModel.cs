@@ -86,8 +86,8 @@ namespace Ellenia.Shelter.Gui.Model.Animals
           MessageBox.ShowError("Zakończył się okres demonstracyjny programu.\nNie można kontynuować operacji.");
           return false;
         }
-        // Validate appears to return true when the field passes its check, so a future date is
-        // flagged but the remaining checks still run and report their own errors in the same pass.
+        // Validate returns true when the field passes its check; its result is not used here, so a
+        // future date is flagged but the remaining checks still run and report their own errors.
         Validate(() => Date, x => x > DateTime.Today, "Nie można wprowadzić operacji z przyszłą datą");
 
         // Everything that depends on the scheme (number format, prefix, number type) is checked
