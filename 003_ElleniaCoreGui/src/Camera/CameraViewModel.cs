@@ -124,7 +124,7 @@ namespace Ellenia.Core.Gui.Camera
 
                 // A new handler is attached to each new device instance only, so handlers do not
                 // pile up.
-                DeviceInstance.NewFrame += new NewFrameEventHandler(FinalFrame_NewFrame);
+                DeviceInstance.NewFrame += new NewFrameEventHandler(DeviceInstance_NewFrame);
 
                 DeviceInstance.Start();
             }
@@ -138,7 +138,7 @@ namespace Ellenia.Core.Gui.Camera
 
         public byte[] Data { get; private set; }
 
-        private void FinalFrame_NewFrame(object sender, NewFrameEventArgs eventArgs)
+        private void DeviceInstance_NewFrame(object sender, NewFrameEventArgs eventArgs)
         {
             // The frame is cloned because AForge reuses it after the handler returns.
             var bi = (System.Drawing.Bitmap)eventArgs.Frame.Clone();
@@ -166,14 +166,14 @@ namespace Ellenia.Core.Gui.Camera
         /// </summary>
         private VideoCapabilities GetVideoResolution()
         {
-            var minFrameSize = new System.Drawing.Size(640, 480);
+            var preferredFrameSize = new System.Drawing.Size(640, 480);
 
-            var cap = DeviceInstance.VideoCapabilities.FirstOrDefault(x => x.FrameSize == minFrameSize);
+            var cap = DeviceInstance.VideoCapabilities.FirstOrDefault(x => x.FrameSize == preferredFrameSize);
 
             // Largest by width plus height, e.g. 320x240 (560) beats 160x120 (280).
             if (cap == null)
                 cap = DeviceInstance.VideoCapabilities.OrderByDescending(x => x.FrameSize.Width + x.FrameSize.Height)
-                    .Where(x => x.FrameSize.Width <= minFrameSize.Width && x.FrameSize.Height <= minFrameSize.Height)
+                    .Where(x => x.FrameSize.Width <= preferredFrameSize.Width && x.FrameSize.Height <= preferredFrameSize.Height)
                     .FirstOrDefault();
 
             if (cap == null)
