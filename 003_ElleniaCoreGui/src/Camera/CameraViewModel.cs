@@ -79,7 +79,7 @@ namespace Ellenia.Core.Gui.Camera
                 {
                     JpegBitmapEncoder encoder = new JpegBitmapEncoder();
                     // Encodes the last frame shown.
-                    encoder.Frames.Add(BitmapFrame.Create((BitmapSource)((CameraView)View).GetImage()));
+                    encoder.Frames.Add(BitmapFrame.Create(((CameraView)View).GetImage()));
                     encoder.Save(m);
                     Data = m.ToArray();
                 }

@@ -34,7 +34,7 @@ namespace Ellenia.Core.Gui.FiscalPrinter
             // still builds a TcpClientComm.
             var comm = (settings.FiscalPrinterCommType == Services.Model.FiscalPrinterCommType.RS232 ?
                (IComm)new SerialPortComm(settings.FiscalPrinterCOMName, settings.FiscalPrinterBaudRate, settings.FiscalPrinterDataBits, settings.FiscalPrinterStopBits, settings.FiscalPrinterParity, settings.FiscalPrinterHandshake) :
-               (IComm)new TcpClientComm(settings.FiscalPrinterTcpHost, settings.FiscalPrinterTcpPort));
+               new TcpClientComm(settings.FiscalPrinterTcpHost, settings.FiscalPrinterTcpPort));
 
             switch (settings.FiscalPrinterProtocol)
             {

@@ -30,8 +30,8 @@ namespace Ellenia.Core.Gui.Reports
 		public static uint NextId(MainDocumentPart main)
 		{
 			var roots = new OpenXmlElement[] { main.Document }
-				.Concat(main.HeaderParts.Select(x => (OpenXmlElement)x.Header))
-				.Concat(main.FooterParts.Select(x => (OpenXmlElement)x.Footer));
+				.Concat(main.HeaderParts.Select(x => x.Header))
+				.Concat(main.FooterParts.Select(x => x.Footer));
 			var ids = roots.Where(x => x != null).SelectMany(x => x.Descendants<DW.DocProperties>()).Select(x => x.Id != null ? x.Id.Value : 0U).ToList();
 			return (ids.Count > 0 ? ids.Max() : 0U) + 1;
 		}
