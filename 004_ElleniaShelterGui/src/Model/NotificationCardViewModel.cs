@@ -333,7 +333,7 @@ namespace Ellenia.Shelter.Gui.Model
 				viewer => viewer
 					.AddPlainCodes(new AnimalNCodes().GetItemCodes(Item))
 					.AddPlainCodes(new NotificationCodes().GetItemCodes(Item.Notification))
-					.AddTableCodes(new EventCodes("op").GetTableCodes(Item.Animal.Events, false))
+					.AddTableCodes(new EventCodes(EventCodes.ALL_EVENTS).GetTableCodes(Item.Animal.Events, false))
 					.Generate("Karta zwierzęcia"));
 		}
 

@@ -433,7 +433,7 @@ namespace Ellenia.Shelter.Gui.Model
                             .AddPlainCodes(new AnimalCodes().GetItemCodes(card), null)
                             .AddPlainCodes(new InputCodes().GetItemCodes(card.Input), null)
                             .AddPlainCodes(new OutputCodes().GetItemCodes(card.Output), null)
-                            .AddTableCodes(new EventCodes("op").GetTableCodes(card.Animal.Events, false))
+                            .AddTableCodes(new EventCodes(EventCodes.ALL_EVENTS).GetTableCodes(card.Animal.Events, false))
                             .Generate("Karta zwierzęcia")
                             .GetData(report.Template);
                         // PageBreak puts each animal's card on its own page in the merged
