@@ -25,7 +25,7 @@ namespace Ellenia.Core.Services
 			{
 				if(_sessionFactory == null) 
 				{
-					_sessionFactory = DbSession.GetSession();
+					_sessionFactory = DbSession.GetSessionFactory();
 				}
 				return _sessionFactory;
 			}

@@ -28,7 +28,7 @@ namespace Ellenia.Core.Services
 		protected ISessionFactory SessionFactory;
 
 		public DataViewLoader() {
-			SessionFactory = DbSession.GetSession();
+			SessionFactory = DbSession.GetSessionFactory();
 		}
 
 		public DataViewLoader(ISessionFactory sessionFactory) {
@@ -38,7 +38,7 @@ namespace Ellenia.Core.Services
 		// constructors
 		public DataViewLoader(Type dataType) {
 			_dataType = dataType;
-			SessionFactory = DbSession.GetSession();
+			SessionFactory = DbSession.GetSessionFactory();
 		}
 
 		public DataViewLoader(Type dataType, ISessionFactory sessionFactory) {

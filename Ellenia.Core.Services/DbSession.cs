@@ -13,7 +13,7 @@ namespace Ellenia.Core.Services
 		/// Builds the factory once per process from the mappings assembly named in the
 		/// Data.Mappings setting; without locking, concurrent first calls may each build one.
 		/// </summary>
-		public static ISessionFactory GetSession()
+		public static ISessionFactory GetSessionFactory()
 		{
 			if(_sessionFactory == null)
 			{
@@ -26,7 +26,7 @@ namespace Ellenia.Core.Services
 		}
 
 		/// <summary>
-		/// Closes the factory with its connections; the next call of GetSession builds it anew.
+		/// Closes the factory with its connections; the next call of GetSessionFactory builds it anew.
 		/// </summary>
 		public static void Reset()
 		{
